@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// OK is 0, so an unset InputStatus reads as OK.
+/// </summary>
+public enum InputStatus
+{
+	OK,
+	Error
+}

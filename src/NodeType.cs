@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum NodeType
+{
+	Player,
+	Deck,
+	Card,
+	Shop,
+	Advertising,
+	Advertisement
+}

@@ -1,0 +1,43 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Plays the intro clip, then hands over to the splash outro scene once the video manager reports
+/// it is finished.
+/// </summary>
+public class TempSplashVideoHandler : MonoBehaviour
+{
+    public VideoAdManager videoAdManager;
+
+    /// <summary>
+    /// Starts locked so the wait below holds until the video manager calls back with false.
+    /// </summary>
+    private bool isLocked = true;
+
+    private void Start()
+    {
+        videoAdManager.Initialize();
+        StartCoroutine(PlayIntroVideo());
+    }
+
+    private IEnumerator PlayIntroVideo()
+    {
+        StartCoroutine(videoAdManager.PlayVideo(AdVideoType.Intro, SetCoroutineLock));
+
+        // If the callback never passes false, this coroutine never gets to the outro scene.
+        yield return new WaitUntil(() => !isLocked);
+
+        PlaySplashOutro();
+    }
+
+    private void SetCoroutineLock(bool isLocked)
+    {
+        this.isLocked = isLocked;
+    }
+
+    private void PlaySplashOutro()
+    {
+        SceneManager.LoadSceneAsync(EnumHelper.GetSceneNameFromEnum(SceneType.SplashOutro));
+    }
+}
