@@ -35,6 +35,6 @@ public class BeginTutorial : MonoBehaviour {
     public void ChangeTutorialChoice(string newType)
     {
         stringType = newType;
-        SceneManager.LoadScene(SceneType.Tutorial.GetSceneNameFromEnum());
+        SceneManager.LoadScene(EnumHelper.GetSceneNameFromEnum(SceneType.Tutorial));
     }
 }

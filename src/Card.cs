@@ -7,18 +7,18 @@ using System;
 
 public struct CardData
 {
-	public CardData (int value, int lifetime, CardType type, CardSubtype subtype, bool requiresChoice,
-					 ZoneType playableZoneType, bool delayed = false, bool triggered = false, bool optionalTrigger = false)
+	public CardData (int baseScoreValue, int baseLifeTime, CardType cardType, CardSubtype cardSubtype, bool requiresChoice,
+					 ZoneType playableZoneType, bool isDelayedEffect = false, bool isTriggeredOnTargetCard = false, bool isOptionalEffect = false)
 	{
-		baseScoreValue = value;
-		baseLifeTime = lifetime;
-		cardType = type;
-		this.subtype = subtype;
+		this.baseScoreValue = baseScoreValue;
+		this.baseLifeTime = baseLifeTime;
+		this.cardType = cardType;
+		subtype = cardSubtype;
 		this.requiresChoice = requiresChoice;
 		this.playableZoneType = playableZoneType;
-		delayedEffect = delayed;
-		triggeredEffect = triggered;
-		optionalEffect = optionalTrigger;
+		delayedEffect = isDelayedEffect;
+		triggeredEffect = isTriggeredOnTargetCard;
+		optionalEffect = isOptionalEffect;
 	}
 	public int baseScoreValue;
 	public int baseLifeTime;
@@ -33,13 +33,13 @@ public struct CardData
 
 public class TargetRestriction
 {
-	public TargetRestriction (bool isSelfTargeting, ZoneType zone, List<CardName> names, List<CardType> types, List<CardSubtype> subtypes)
+	public TargetRestriction (bool targetsTemplate, ZoneType targetZoneType, List<CardName> linkedCardNames = null, List<CardType> approvedCardTypes = null, List<CardSubtype> approvedSubtypes = null)
 	{
-		this.isSelfTargeting = isSelfTargeting;
-		this.zone = zone;
-		this.names = names;
-		this.types = types;
-		this.subtypes = subtypes;
+		isSelfTargeting = targetsTemplate;
+		zone = targetZoneType;
+		names = linkedCardNames;
+		types = approvedCardTypes;
+		subtypes = approvedSubtypes;
 	}
 
 	public bool isSelfTargeting;
@@ -51,10 +51,10 @@ public class TargetRestriction
 
 public class DefensiveCounter
 {
-	public DefensiveCounter (List<CardName> names, List<CardSubtype> subtypes)
+	public DefensiveCounter (List<CardName> linkedCardNames, List<CardSubtype> approvedCardSubtypes)
 	{
-		this.names = names;
-		this.subtypes = subtypes;
+		names = linkedCardNames;
+		subtypes = approvedCardSubtypes;
 	}
 	public List<CardName> names;
 	public List<CardSubtype> subtypes;
@@ -131,8 +131,8 @@ public class Card : MonoBehaviour, IPointerClickHandler, IPointerEnterHandler, I
 
 	public int CountAttachedCardsOfType (CardType type, CardSubtype subtype)
 	{
-		// CardSubtype.None means any subtype, so the count falls back to matching on type alone.
-		if (subtype == CardSubtype.None)
+		// CardSubtype.NULL means any subtype, so the count falls back to matching on type alone.
+		if (subtype == CardSubtype.NULL)
 			return CountAttachedCardsOfType (type);
 		int count = 0;
 		foreach (Card card in GetAttachedCards ())

@@ -114,8 +114,8 @@ public class CardEffects : MonoBehaviour
             return false;
 
         // The zone is always compared, unlike names, types and subtypes, which are skipped when
-        // null.
-        if (restriction.zone != selectedCard.currentZone)
+        // null; Any accepts every zone.
+        if (restriction.zone != ZoneType.Any && restriction.zone != selectedCard.currentZone)
             return false;
 
         if (restriction.types != null && !restriction.types.Contains(selectedCard.cardType))

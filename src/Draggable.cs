@@ -155,7 +155,7 @@ public class Draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
 
         if (selectionNeeded)
         {
-            GameControl.Instance.cardEffects.SelectCard(this.gameObject);
+            GameControl.Instance.cardEffects.SelectCard(this.gameObject, "Select a target for " + card.name + ".");
         }
         else
         {
@@ -206,7 +206,7 @@ public class Draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
     // Called when card played to reset its size (aesthetic only)
     public void ResizeLayoutElementForZone(global::ZoneType zoneType)
     {
-        if (zoneType == ZoneType.None)
+        if (zoneType == ZoneType.Unassigned)
         {
             // Do nothing (return early) if zoneType argument is None
             return;

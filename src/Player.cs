@@ -606,7 +606,7 @@ public class Player : MonoBehaviour
             return -1;
         }
 
-        if (subtype == CardSubtype.Default)
+        if (subtype == CardSubtype.NULL)
         {
             return GetCountOfCardTypeInZone(zone, type);
         }

@@ -48,7 +48,7 @@ public class PlayerSimulator : MonoBehaviour
     {
         bool success = true;
 
-        cardObject.GetComponent<Draggable>().ConfirmDrop(cardObject, ignoreZonePenalty: true); //AI drops card in the right zone.
+        cardObject.GetComponent<Draggable>().ConfirmDrop(cardObject); //AI drops card in the right zone.
 
         return success;
     }

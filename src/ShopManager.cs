@@ -76,9 +76,9 @@ public class ShopManager : ItemManager
         // Add buttons for each card that you can buy
         foreach (CardName name in cardPurchaseMap.Keys)
         {
-            // CardName.None gets no shop entry, but it still counts toward the owned and ownable
+            // CardName.NULL gets no shop entry, but it still counts toward the owned and ownable
             // totals.
-            if (name == CardName.None) continue;
+            if (name == CardName.NULL) continue;
             CreateCardForLibrary(name, cardPurchaseMap[name]);
         }
         shopView.UpdateNumberOfCardsOwned(GetNumberOfCardsOwned(), GetTotalNumberOfOwnableCards());

@@ -12,5 +12,6 @@ public enum ZoneType
 	Hand,
 	InPlay,
 	Deck,
-	Discard
+	Discard,
+	Any
 }

@@ -1,0 +1,12 @@
+// Part of the host, which does the Unity engine's part: scene builders not written yet.
+// Temporary: empty builders until their scenes are written.
+public static partial class Scenes
+{
+    static void BuildSplashBoot() { }
+    static void BuildSplashIntro() { }
+    static void BuildSplashOutro() { }
+    static void BuildMainMenu() { }
+    static void BuildGameplay() { }
+    static void BuildDeckBuilder() { }
+    static void BuildTutorial() { }
+}

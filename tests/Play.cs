@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using System.Text;
+using Xunit;
+
+// The engine stand-in is one static world, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the program as its user does, with its own empty data folder, and types commands.
+/// </summary>
+public static class Play
+{
+    /// <summary>
+    /// Starts the game at SplashBoot with a fresh data folder and returns that folder.
+    /// </summary>
+    public static string Start()
+    {
+        string folder = NewDataFolder();
+        Host.Start();
+        return folder;
+    }
+
+    /// <summary>
+    /// Points the game's saved data at a new empty folder and returns it.
+    /// </summary>
+    public static string NewDataFolder()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "cardgame-test-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", folder);
+        return folder;
+    }
+
+    /// <summary>
+    /// Runs each command through the host and returns all they printed.
+    /// </summary>
+    public static string Run(params string[] commands)
+    {
+        StringBuilder output = new StringBuilder();
+        foreach (string command in commands)
+        {
+            output.Append(Host.Run(command));
+        }
+        return output.ToString();
+    }
+}
