@@ -2,10 +2,6 @@
 // Temporary: empty builders until their scenes are written.
 public static partial class Scenes
 {
-    static void BuildSplashBoot() { }
-    static void BuildSplashIntro() { }
-    static void BuildSplashOutro() { }
-    static void BuildMainMenu() { }
     static void BuildGameplay() { }
     static void BuildDeckBuilder() { }
     static void BuildTutorial() { }

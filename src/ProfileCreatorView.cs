@@ -83,6 +83,14 @@ public class ProfileCreatorView : MonoBehaviour
 
     private void SetSecurityQuestions()
     {
+        questionIDMap = new Dictionary<string, int>
+        {
+            { "What was the name of your first pet?", 1 },
+            { "In what city were you born?", 2 },
+            { "What was the name of your first school?", 3 },
+            { "What is your favorite book?", 4 },
+            { "What was the model of your first car?", 5 },
+        };
         UpdateValidSecurityQuestionOptions();
     }
 
@@ -237,6 +245,7 @@ public class ProfileCreatorView : MonoBehaviour
 
     private void LoadAvatarData()
     {
+        avatars = Resources.LoadAll<Sprite>("Images/Avatars").ToDictionary(sprite => sprite.name);
         avatarNames = avatars.Keys.ToList();
     }
 
@@ -266,7 +275,7 @@ public class ProfileCreatorView : MonoBehaviour
         question3.SetStatus(InputStatus.OK);
 
         // Check for a valid password
-        if (playerPasswordInput.inputField.text.Equals(string.Empty))
+        if (passwordControlContainer.activeSelf && playerPasswordInput.inputField.text.Equals(string.Empty))
         {
             errorMessage.text += "A password is required.\n";
             playerPasswordInput.SetStatus(InputStatus.Error);
@@ -274,7 +283,7 @@ public class ProfileCreatorView : MonoBehaviour
         }
 
         // Check for verification
-        if (playerPasswordVerifyInput.inputField.text.Equals(string.Empty))
+        if (passwordVerificationControlContainer.activeSelf && playerPasswordVerifyInput.inputField.text.Equals(string.Empty))
         {
             errorMessage.text += "Please type your password again in the verification box to continue.\n";
             playerPasswordVerifyInput.SetStatus(InputStatus.Error);
@@ -298,21 +307,21 @@ public class ProfileCreatorView : MonoBehaviour
             return;    
         }
 
-        if (question1.inputField.text.Equals(string.Empty)) 
+        if (question1.gameObject.activeSelf && question1.inputField.text.Equals(string.Empty)) 
         {
             errorMessage.text += "Answer missing for security question.\n";
             question1.SetStatus(InputStatus.Error);
             return;
         }
 
-        if (question2.inputField.text.Equals(string.Empty)) 
+        if (question2.gameObject.activeSelf && question2.inputField.text.Equals(string.Empty)) 
         {
             errorMessage.text += "Answer missing for security question.\n";
             question2.SetStatus(InputStatus.Error);
             return;
         }
 
-        if (question3.inputField.text.Equals(string.Empty)) 
+        if (question3.gameObject.activeSelf && question3.inputField.text.Equals(string.Empty)) 
         {
             errorMessage.text += "Answer missing for security question.\n"; 
             question3.SetStatus(InputStatus.Error);

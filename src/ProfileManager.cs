@@ -109,6 +109,7 @@ public class ProfileManager : MonoBehaviour
         // an action is signaled to observers that notifies of the newly created profile data.
         ProfileCreatorView.onProfileCreated += OnProfileSignIn;
         ProfileOnlineLoginView.onProfileLoaded += OnProfileSignIn;
+        ProfileOfflineLoginView.onProfileLoaded += (profileName)=>{OnProfileSignIn(XML.GetPlayerData(profileName));};
     }
 
     private void HandleSceneChange(Scene scene, LoadSceneMode sceneMode) 

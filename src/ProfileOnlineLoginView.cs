@@ -39,6 +39,11 @@ public class ProfileOnlineLoginView : MonoBehaviour
             CloseWindow(); 
         });
 
+        signIn.onClick.AddListener(() =>
+        {
+            ProfileReader.LoadProfile(usernameInput.inputField.text, passwordInput.inputField.text);
+        });
+
         // Subscribe to ProfileReader login events
         ProfileReader.onAccountLoginSucceeded += OnSuccessfulLogin;
         // These static events are never unsubscribed here, so a destroyed view would still be

@@ -104,6 +104,7 @@ public class VideoAdManager : MonoBehaviour {
 	
 		if (validAds == null || validAds.Count == 0) { //if there are no videos of the given type
 			Debug.LogError("No valid ads of the given type were found.");
+			callback (false);
 			yield break;
 		}
 

@@ -69,15 +69,19 @@ namespace CTD
         }
        public static PlayerData LoadProfile(string playerName, string encryptedPassword = null)
        {
-           // Offline, this reads LocalPlayer whatever name is passed. Online, it returns null.
+           // Offline, this signs in LocalPlayer whatever name is passed. Online, there is no
+           // account source, so the login fails and it returns null.
            if (!Settings.instance.isPlayingOnline)
            {
                //If the player is not online, load a local profile
-               LoadLocalXML("LocalPlayer");
-               return XML.GetPlayerData("LocalPlayer");
+               return LoadLocalProfile();
            }
            else
            {
+               if (onAccountLoginFailed != null)
+               {
+                   onAccountLoginFailed(playerName);
+               }
                return null;
            }
        }

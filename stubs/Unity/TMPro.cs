@@ -161,7 +161,6 @@ namespace TMPro
         public void ClearOptions()
         {
             options.Clear();
-            m_Value = 0;
             RefreshShownValue();
         }
 

@@ -1,0 +1,30 @@
+// Part of the host, which does the Unity engine's part: the MainMenu scene, with the buttons to
+// play, build decks and start each tutorial, the version text and the settings window. The
+// profile header and windows come with the ProfileManager prefab (BootScenes.cs).
+
+public static partial class Scenes
+{
+    static void BuildMainMenu()
+    {
+        ClickToLoadAsync loader = Build.Obj<ClickToLoadAsync>("ClickToLoadAsync");
+        loader.loadingBar.transform.SetParent(loader.loadingImage.transform, false);
+        loader.loadingImage.SetActive(false);
+        BootButton("PlayButton", null, () => loader.ClickAsync((int)SceneType.Gameplay));
+        BootButton("DeckBuilderButton", null, () => loader.ClickAsync((int)SceneType.DeckBuilder));
+
+        BeginTutorial tutorial = Build.Obj<BeginTutorial>("TutorialObject");
+        foreach (string type in new[] { "basic", "gain", "defend", "attack", "event" })
+        {
+            BootButton(type + "TutorialButton", null, () => tutorial.ChangeTutorialChoice(type));
+        }
+
+        Build.Obj<VersionNumber>("VersionNumber");
+
+        SettingsView settings = Build.Obj<SettingsView>("SettingsView", null, false);
+        BootButton("closeButton", settings.transform, () => settings.gameObject.SetActive(false));
+        BootButton("SettingsButton", null, () => settings.gameObject.SetActive(true));
+
+        // The video ad menu's place; it comes with the ads.
+        Build.Obj("VideoAdMenu");
+    }
+}
