@@ -3,6 +3,5 @@
 public static partial class Scenes
 {
     static void BuildGameplay() { }
-    static void BuildDeckBuilder() { }
     static void BuildTutorial() { }
 }

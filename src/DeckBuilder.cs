@@ -183,8 +183,8 @@ public class DeckBuilder : MonoBehaviour
         addMaxButton.onClick.RemoveAllListeners();
         removeMaxButton.onClick.RemoveAllListeners();
 
-        // Looks up inactive children too, since the shop item may be hidden in the deck builder.
-        var item = cardObject.GetComponentInChildren<ShopItem>(true); 
+        // The shop's own row, since the shop item of a deck-list card is hidden and counts 0.
+        var item = shopManager.GetCardObject(cardName).GetComponentInChildren<ShopItem>(true); 
 
         //Handlers to simply use inside of the delegates to the OnClick Events within the Button's Event Triggers. 
         purchaseCardButton.onClick.AddListener(() => { HandlePurchase(item); });
@@ -402,7 +402,6 @@ public class DeckBuilder : MonoBehaviour
         ItemManager.onCardClicked += HandleCardClicked;
         ItemManager.onCardClicked += HandleCardClicked;
                
-        // This subscription is never removed in Exit.
         ItemManager.onErrorOccurred += HandleError;
     }
 
@@ -424,6 +423,7 @@ public class DeckBuilder : MonoBehaviour
     {
         ItemManager.onCardClicked -= HandleCardClicked;
         ItemManager.onCardClicked -= HandleCardClicked;
+        ItemManager.onErrorOccurred -= HandleError;
         SceneManager.LoadSceneAsync(EnumHelper.GetSceneNameFromEnum(SceneType.MainMenu), LoadSceneMode.Single);
     }
 
@@ -579,6 +579,7 @@ public class DeckBuilder : MonoBehaviour
         deckNames = new List<string>();
         deckNames.AddRange(ProfileManager.instance.GetCurrentPlayer().xml.GetDeckNames());
 
+        deckSelectionWindow.gameObject.SetActive(true);
         foreach (string deckName in deckNames)
         {
             GameObject deckButton = Instantiate(deckButtonPrefab);
@@ -593,8 +594,6 @@ public class DeckBuilder : MonoBehaviour
             buttonComponent.onClick.AddListener(() => { onClickAction(closureDeckName); }); //The closure is very important. Will reference the wrong thing without it.
             deckButtons.Add(buttonComponent);
         }
-
-        deckSelectionWindow.gameObject.SetActive(true);
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using Xunit;
 
@@ -12,11 +13,26 @@ using Xunit;
 public static class Play
 {
     /// <summary>
-    /// Starts the game at SplashBoot with a fresh data folder and returns that folder.
+    /// Starts the game at SplashBoot with a fresh data folder and returns that folder. The game's
+    /// static fields start over as in a new program: handlers are dropped and initial values set.
     /// </summary>
     public static string Start()
     {
         string folder = NewDataFolder();
+        foreach (Type type in typeof(GameControl).Assembly.GetTypes())
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (typeof(Delegate).IsAssignableFrom(field.FieldType) && !field.IsInitOnly)
+                {
+                    field.SetValue(null, null);
+                }
+            }
+            if (!type.IsGenericTypeDefinition)
+            {
+                type.TypeInitializer?.Invoke(null, null);
+            }
+        }
         Host.Start();
         return folder;
     }
