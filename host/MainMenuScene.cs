@@ -1,6 +1,7 @@
 // Part of the host, which does the Unity engine's part: the MainMenu scene, with the buttons to
-// play, build decks and start each tutorial, the version text and the settings window. The
-// profile header and windows come with the ProfileManager prefab (BootScenes.cs).
+// play, build decks and start each tutorial, the version text, the settings window and the
+// video ad menu (videos watched for currency). The profile header and windows come with the
+// ProfileManager prefab (BootScenes.cs).
 
 public static partial class Scenes
 {
@@ -24,7 +25,9 @@ public static partial class Scenes
         BootButton("closeButton", settings.transform, () => settings.gameObject.SetActive(false));
         BootButton("SettingsButton", null, () => settings.gameObject.SetActive(true));
 
-        // The video ad menu's place; it comes with the ads.
-        Build.Obj("VideoAdMenu");
+        VideoAdMenu videoAds = Build.Obj<VideoAdMenu>("VideoAdMenu", null, false);
+        videoAds.videoAdManager = VideoAdManagerOn(Build.Obj("VideoAdManager", videoAds.transform));
+        videoAds.videoAdManager.adMenu = videoAds;
+        BootButton("VideoAdButton", null, () => videoAds.gameObject.SetActive(true));
     }
 }

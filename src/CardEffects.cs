@@ -465,7 +465,8 @@ public class CardEffects : MonoBehaviour
                 selectedCard.AttachCard(cardPlayedObject);
                 break;
             case CardName.EnhancedThreatProtection:
-                selectedCard.AttachCard(cardPlayedObject);
+                if (selectedCard != null)
+                    selectedCard.AttachCard(cardPlayedObject);
                 DestroyTargetsOfType(opponent, CardType.Attack, CardSubtype.Phishing);
                 DestroyTargetsOfType(opponent, CardType.Attack, CardSubtype.InformationGathering);
                 break;
@@ -1037,10 +1038,11 @@ public class CardEffects : MonoBehaviour
             case CardName.ZeroDayExploit:
                 HandleInformationSharingInPlay(cardPlayed);
 
-                selectedCard.onRemovedFromPlay += (Card card) =>
-                {
-                    cardPlayed.owner.Discard(cardPlayed.gameObject, true);
-                };
+                if (selectedCard != null)
+                    selectedCard.onRemovedFromPlay += (Card card) =>
+                    {
+                        cardPlayed.owner.Discard(cardPlayed.gameObject, true);
+                    };
                 break;
                 //no target effects
             case CardName.AdvancedPersistentDoS:

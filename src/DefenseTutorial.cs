@@ -70,7 +70,7 @@ public class DefenseTutorial : MonoBehaviour
                         CurrentPage = PageE;
                         PageE.SetActive(true);
                         break;
-                    case "Anti-Malware Virus":
+                    case "AntiMalware__Virus":
                         CurrentPage.SetActive(false);
                         CurrentPage = PageA;
                         PageA.SetActive(true);

@@ -371,6 +371,12 @@ public class GameControl : MonoBehaviour
             yield return null;
         }
 
+        // A player who could not draw has lost, and the game stops here.
+        if (!hasGameStarted)
+        {
+            yield break;
+        }
+
         CardTriggers.instance.ActivateDelayed(DelayLocation.afterDrawing);
 
         // Busy wait for any draw choices to be resolved, to stop continuing turn from prematurely happening
@@ -507,6 +513,7 @@ public class GameControl : MonoBehaviour
     // The game's over! Record the result for both players and show the end of game screen.
     void GameOver(Player winner)
     {
+        hasGameStarted = false;
         if (winner == null)
         {
             ProfileManager.instance.GetCurrentPlayer().UpdateGamesTied(1);

@@ -775,7 +775,7 @@ public class Player : MonoBehaviour
             yield return null;
         }
 
-        card.GetComponent<Draggable>().enabled = true;
+        card.GetComponent<Draggable>().enabled = targetZone == ZoneType.Hand && GameControl.Instance.enemyOwner != this;
 
         GlowEffect.Instance.UpdatePlayableCardHighlights(false);
         this.drawingCard = false;

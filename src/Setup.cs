@@ -168,14 +168,11 @@ public class Setup : MonoBehaviour {
         prevTypeButton.onClick.AddListener(() => PrevAIType());
         nextTypeButton.onClick.AddListener(() => NextAIType());
 
-        // LoadDecks selects the first deck before normalColor is read below, so that first
-        // highlight starts from a default ColorBlock.
+        normalColor = deckButtonPrefab.GetComponent<Button>().colors;
         LoadDecks();
         startButton.onClick.AddListener(() => RunGame());
         backButton.onClick.AddListener(() => SceneManager.LoadScene("MainMenu"));
         simulateButton.onClick.AddListener(() => RunSimulation());
-
-        normalColor = deckButtonPrefab.GetComponent<Button>().colors;
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using CTD;
 
 /// <summary>
 /// Deals a lesson's cards and sets scores close to a win, then shows the first explanation page
@@ -54,6 +55,10 @@ public class TutorialSetup : MonoBehaviour
 
         gameControl = Control.GetComponent<GameControl>();
         uiManager = Control.GetComponent<UIManager>();
+        // Both sides are set up as Setup does before a match, against its first opponent.
+        AICharacterManager.currentPlayerData = ProfileReader.GetAIProfileData(ProfileReader.GetAIProfileNames()[0]);
+        gameControl.playerOwner.Initialize(ProfileManager.instance.GetCurrentPlayer());
+        gameControl.enemyOwner.Initialize(AICharacterManager.currentPlayerData);
 
         BeginButton.GetComponent<Button>().onClick.AddListener(ButtonListener);
         TutorialChoice();
@@ -123,7 +128,7 @@ public class TutorialSetup : MonoBehaviour
     {
         // Found by name, so it must be active when this runs, since Find skips inactive objects.
         GameObject.Find("Hand Blocker Player1").SetActive(false);
-        StartCoroutine(gameControl.PlayerSetup());
+        gameControl.InitializeGame();
         // Each lesson starts near the 30-point win so one round decides it. For example, Gaining
         // starts at 28 to 28, two points short for each side.
         switch (type)
@@ -153,13 +158,13 @@ public class TutorialSetup : MonoBehaviour
                 break;
             case types.Defending:
                 UpdatePlayerGoal.text = "Win the game this round.\nUse your defense cards to negate your opponents attack cards.";
-                SendCard("Spoofing Hacking", EnemyAttack.transform);
-                SendCard("Trojan Horse Malware", EnemyAttack.transform);
-                SendCard("I Love You Virus", EnemyAttack.transform);
-                SendCard("Denial of Service", EnemyHand.transform);
+                SendCard("Spoofing/Hacking", EnemyAttack.transform);
+                SendCard("Trojan Horse", EnemyAttack.transform);
+                SendCard("\"I Love You\" Virus", EnemyAttack.transform);
+                SendCard("Denial Of Service (DoS)", EnemyHand.transform);
                 SendCard("Wireless Sniffing", EnemyAttack.transform);
                 SendCard("Firewall", PlayersHand.transform);
-                SendCard("Anti-Malware Virus", PlayersHand.transform);
+                SendCard("Anti-Malware/Virus", PlayersHand.transform);
                 SendCard("Encryption", PlayersHand.transform);
                 SendCard("Wireless Router", PlayersAsset.transform);
                 SendCard("Laptop Computer", PlayersAsset.transform);
@@ -170,11 +175,11 @@ public class TutorialSetup : MonoBehaviour
                 break;
             case types.Attacking:
                 UpdatePlayerGoal.text = "Win the game this round.\nUse your attack cards to reduce your opponents point gain to win the round.";
-                SendCard("Denial of Service", PlayersHand.transform);
+                SendCard("Denial Of Service (DoS)", PlayersHand.transform);
                 SendCard("Password Cracked", PlayersHand.transform);
                 SendCard("Phishing", PlayersHand.transform);
-                SendCard("Trojan Horse Malware", PlayersHand.transform);
-                SendCard("Anti-Malware Virus", EnemyHand.transform);
+                SendCard("Trojan Horse", PlayersHand.transform);
+                SendCard("Anti-Malware/Virus", EnemyHand.transform);
                 SendCard("Wireless Router", EnemyAsset.transform);
                 SendCard("Laptop Computer", EnemyAsset.transform);
                 SendCard("Desktop Computer", EnemyAsset.transform);
@@ -186,10 +191,10 @@ public class TutorialSetup : MonoBehaviour
             case types.Events:
                 UpdatePlayerGoal.text = "Win the game this round.\nUse event cards to perform special actions during either players turn to win the round.";
                 SendCard("Firewall Rules Not Updated", PlayersHand.transform);
-                SendCard("Budget Increase", PlayersHand.transform);
+                SendCard("Budget Increased", PlayersHand.transform);
                 SendCard("Security Training", PlayersHand.transform);
                 SendCard("Firewall", EnemyHand.transform);
-                SendCard("Budget Increase", EnemyHand.transform);
+                SendCard("Budget Increased", EnemyHand.transform);
                 SendCard("Phishing", EnemyAttack.transform);
                 DraggableHand(false);
                 // In this lesson the opponent plays with the Defender behaviour.
@@ -199,14 +204,22 @@ public class TutorialSetup : MonoBehaviour
                 GameData.enemyScore = 29;
                 break;
         }
-    // Runs after DraggableHand has walked the hand, so the lock is applied before both hands are
-    // emptied.
-    gameControl.playerOwner.hand.Clear();
+    // Only the opponent's hand is emptied, so the computer plays none of its dealt cards; the
+    // player's stays for DraggableHand(true) to unlock.
     gameControl.enemyOwner.hand.Clear();
     }
 
+    /// <summary>
+    /// Deals a new card of that display name to the side whose zone location is, as decks are
+    /// dealt: into the deck, then placed in the zone.
+    /// </summary>
     void SendCard(string card, Transform location)
     {
+        Player owner = location.parent.GetComponent<Player>();
+        GameObject newCard = CardFactory.Instance.CreateCard(EnumHelper.GetCardEnumFromDisplayName(card));
+        newCard.GetComponent<Card>().onCardClicked += uiManager.HandleCardClicked;
+        owner.LoadNewCardIntoDeck(newCard);
+        owner.PlaceFromDeck(location.GetComponent<DropZone>().zoneType, newCard.GetComponent<Card>().nameEnum);
     }
 
     /// <summary>

@@ -61,7 +61,7 @@ public class VideoAdManager : MonoBehaviour {
 
 	/// <summary>
 	/// Initialize the instance. This behaviour is being
-	/// called from AccountingSetup as the singleton and MonoBehaviour
+	/// called from TempSplashVideoHandler and VideoAdMenu as the singleton and MonoBehaviour
 	/// are being added to separate GameObjects. Since Unity
 	/// calls the MonoBehaviour.Awake() function before singleton
 	/// dependencies are set, we need to manually call this function

@@ -19,6 +19,7 @@ public class VideoAdMenu : MonoBehaviour {
 	/// Start this instance.
 	/// </summary>
 	void Start(){
+		videoAdManager.Initialize ();
 		// Each button is paired with a video type and the currency it grants; buttons with no
 		// matching videos are hidden.
 		SetBonusButtonData (watch10Byte, AdVideoType.IncentiveShort, 10);

@@ -83,9 +83,12 @@ namespace UnityEngine
             get { return System.Text.Encoding.UTF8.GetString(bytes); }
         }
 
+        /// <summary>
+        /// Waits for the reply (at most the client's timeout), so a request takes no game time.
+        /// </summary>
         public override bool keepWaiting
         {
-            get { return !isDone; }
+            get { return !((IAsyncResult)request).AsyncWaitHandle.WaitOne() || !isDone; }
         }
     }
 }
