@@ -15,6 +15,27 @@ public static partial class Scenes
         Transform board = canvas.transform;
 
         GameObject controlObject = Build.Obj("GameControl");
+        AdManager ads = Board(canvas, controlObject, Build.Obj("UIManager", board));
+        GameControl control = controlObject.GetComponent<GameControl>();
+
+        Setup setup = Build.Obj("Setup", board).AddComponent<Setup>();
+        setup.control = control;
+        setup.AITypes = new List<GameObject>();
+        setup.deckButtonPrefab = Build.Prefab("DeckButton");
+        setup.deckButtonPrefab.AddComponent<Button>();
+        Part<TextMeshProUGUI>("Text", setup.deckButtonPrefab.transform);
+        Build.Fill(setup);
+
+        ads.setupLogoImageObjects.Add(AdSlot("SetupLogoAd", setup.transform));
+    }
+
+    /// <summary>
+    /// The board the Gameplay and Tutorial scenes share: GameControl and the scripts beside it on
+    /// controlObject, UIManager with its windows on uiObject, the two players and the board ads.
+    /// </summary>
+    static AdManager Board(Canvas canvas, GameObject controlObject, GameObject uiObject)
+    {
+        Transform board = canvas.transform;
         GameControl control = controlObject.AddComponent<GameControl>();
         controlObject.AddComponent<CardEffects>();
         controlObject.AddComponent<GlowEffect>();
@@ -23,7 +44,7 @@ public static partial class Scenes
         controlObject.AddComponent<EventManager>();
         controlObject.AddComponent<CardFactory>().cardPrefab = CardPrefab();
 
-        UIManager ui = control.UI = Build.Obj("UIManager", board).AddComponent<UIManager>();
+        UIManager ui = control.UI = uiObject.AddComponent<UIManager>();
         ui.gameplayUICanvas = canvas;
         ui.tabletopUI = Build.Obj<TabletopUI>("TabletopUI", board);
         ui.tabletopUI.scoreUI = Build.Obj<ScoreUI>("ScoreUI", ui.tabletopUI.transform);
@@ -44,19 +65,12 @@ public static partial class Scenes
         control.enemyOwner = GameplayPlayer("Opponent", board);
         control.enemyOwner.gameObject.AddComponent<PlayerSimulator>();
 
-        Setup setup = Build.Obj("Setup", board).AddComponent<Setup>();
-        setup.control = control;
-        setup.AITypes = new List<GameObject>();
-        setup.deckButtonPrefab = Build.Prefab("DeckButton");
-        setup.deckButtonPrefab.AddComponent<Button>();
-        Part<TextMeshProUGUI>("Text", setup.deckButtonPrefab.transform);
-        Build.Fill(setup);
-
         AdManager ads = Build.Obj("AdManager").AddComponent<AdManager>();
         ads.largeImageObjects = new List<ClickableAd> { AdSlot("LargeAd", board) };
         ads.mediumImageObjects = new List<ClickableAd> { AdSlot("MediumAd", board) };
         ads.gameplayLogoImageObjects = new List<ClickableAd> { AdSlot("LogoAd", board) };
-        ads.setupLogoImageObjects = new List<ClickableAd> { AdSlot("SetupLogoAd", setup.transform) };
+        ads.setupLogoImageObjects = new List<ClickableAd>();
+        return ads;
     }
 
     /// <summary>

@@ -1,8 +1,6 @@
 // Part of the host, which does the Unity engine's part: the Tutorial scene, a board where
 // TutorialSetup deals the lesson the main menu picked and the lesson pages walk through it. The
 // pages' words were in the scene and are lost, so a page is an object with its name and buttons.
-using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -17,41 +15,10 @@ public static partial class Scenes
         Transform board = canvas.transform;
 
         GameObject controlObject = Build.Obj("Control", board);
-        GameControl control = controlObject.AddComponent<GameControl>();
-        controlObject.AddComponent<CardEffects>();
-        controlObject.AddComponent<GlowEffect>();
-        controlObject.AddComponent<Rules>();
-        controlObject.AddComponent<CardTriggers>();
-        controlObject.AddComponent<EventManager>();
-        controlObject.AddComponent<CardFactory>().cardPrefab = CardPrefab();
-
-        UIManager ui = control.UI = controlObject.AddComponent<UIManager>();
-        ui.gameplayUICanvas = canvas;
-        ui.tabletopUI = Build.Obj<TabletopUI>("TabletopUI", board);
-        ui.tabletopUI.scoreUI = Build.Obj<ScoreUI>("ScoreUI", ui.tabletopUI.transform);
-        ui.Player1DeckSize = ui.tabletopUI.playerDeckCountText;
-        ui.Player2DeckSize = ui.tabletopUI.enemyDeckCountText;
-        ui.endOfRoundUI = Build.Obj<EndOfRoundUI>("EndOfRoundUI", board, false);
-        ui.cardViewerUI = CardViewer(board);
-        ui.cardViewer = ui.cardViewerUI.gameObject;
-        ui.playerTurnPopup = Part<Animator>("playerTurnPopup", board).gameObject;
-        Part<TextMeshProUGUI>("Text", ui.playerTurnPopup.transform);
-        Build.Fill(ui).endTurnButton.gameObject.AddComponent<Animator>();
-        ClickToLoadAsync quit = Build.Obj<ClickToLoadAsync>("QuitLoader", controlObject.transform);
-        quit.loadingBar.transform.SetParent(quit.loadingImage.transform, false);
-        quit.loadingImage.SetActive(false);
-        Build.OnClick(ui.quitGameButton, () => quit.ClickAsync((int)SceneType.MainMenu));
-
-        control.playerOwner = GameplayPlayer("Player", board);
-        control.enemyOwner = GameplayPlayer("Opponent", board);
-        control.enemyOwner.gameObject.AddComponent<PlayerSimulator>();
+        Board(canvas, controlObject, controlObject);
+        GameControl control = controlObject.GetComponent<GameControl>();
+        UIManager ui = control.UI;
         Build.Obj("Hand Blocker Player1", board);
-
-        AdManager ads = Build.Obj("AdManager").AddComponent<AdManager>();
-        ads.largeImageObjects = new List<ClickableAd> { AdSlot("LargeAd", board) };
-        ads.mediumImageObjects = new List<ClickableAd> { AdSlot("MediumAd", board) };
-        ads.gameplayLogoImageObjects = new List<ClickableAd> { AdSlot("LogoAd", board) };
-        ads.setupLogoImageObjects = new List<ClickableAd>();
 
         TutorialSetup setup = Build.Obj("TutorialSetup", board).AddComponent<TutorialSetup>();
         setup.Control = controlObject;
