@@ -159,14 +159,20 @@ public static class Host
 
     /// <summary>
     /// The active scene's name, then each active object that shows text or takes input, indented
-    /// by its depth.
+    /// by its depth. What a face-down card holds is not shown.
     /// </summary>
     public static string Screen()
     {
         StringBuilder text = new StringBuilder("Scene " + SceneManager.GetActiveScene().name + "\n");
+        Transform faceDown = null;
         foreach (GameObject go in Active())
         {
+            if (faceDown != null && go.transform.IsChildOf(faceDown))
+            {
+                continue;
+            }
             string shown = Describe(go);
+            faceDown = shown == " [face down]" ? go.transform : faceDown;
             if (shown != null)
             {
                 int depth = 0;
@@ -212,9 +218,14 @@ public static class Host
         }
         if (go.GetComponent<DropZone>() != null)
         {
-            return shown + " [zone]";
+            return shown + " [zone of " + go.transform.parent.name + "]";
         }
-        if (go.GetComponent<IBeginDragHandler>() != null)
+        Card card = go.GetComponent<Card>();
+        if (card != null && card.cardHidingImage != null && card.cardHidingImage.enabled && card.cardHidingImage.gameObject.activeSelf)
+        {
+            return " [face down]";
+        }
+        if (go.GetComponent<IBeginDragHandler>() is Behaviour drag && drag.enabled)
         {
             return shown + " [draggable]";
         }

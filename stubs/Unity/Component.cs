@@ -236,6 +236,11 @@ namespace UnityEngine
             get { return parentTransform == null ? this : parentTransform.root; }
         }
 
+        public bool IsChildOf(Transform parent)
+        {
+            return this == parent || (parentTransform != null && parentTransform.IsChildOf(parent));
+        }
+
         public int childCount
         {
             get { return children.Count; }
