@@ -21,16 +21,16 @@ public static partial class Scenes
         DeckBuilder builder = Build.Obj("DeckBuilder", canvas).AddComponent<DeckBuilder>();
         builder.shopManager = shop;
         builder.deckManager = deck;
-        builder.cardDisplay = Ui<Image>("cardDisplay", builder.transform).gameObject;
-        builder.warningDisplay = Ui<Animator>("warningDisplay", builder.transform, false).gameObject;
-        builder.warningMessage = Ui<TextMeshProUGUI>("warningMessage", builder.warningDisplay.transform);
+        builder.cardDisplay = Part<Image>("cardDisplay", builder.transform).gameObject;
+        builder.warningDisplay = Part<Animator>("warningDisplay", builder.transform, false).gameObject;
+        builder.warningMessage = Part<TextMeshProUGUI>("warningMessage", builder.warningDisplay.transform);
         builder.SaveOverlay = Build.Obj("SaveOverlay", builder.transform, false);
-        builder.newName = Ui<TMP_InputField>("newName", builder.SaveOverlay.transform);
-        builder.confirmSaveDeckButton = Ui<Button>("confirmSaveDeckButton", builder.SaveOverlay.transform);
+        builder.newName = Part<TMP_InputField>("newName", builder.SaveOverlay.transform);
+        builder.confirmSaveDeckButton = Part<Button>("confirmSaveDeckButton", builder.SaveOverlay.transform);
         builder.overlayConfirmDelete = Build.Obj("overlayConfirmDelete", builder.transform, false);
-        builder.deleteWarningTextMesh = Ui<TextMeshProUGUI>("deleteWarningTextMesh", builder.overlayConfirmDelete.transform);
-        builder.confirmDeleteDeckButton = Ui<Button>("confirmDeleteDeckButton", builder.overlayConfirmDelete.transform);
-        builder.cancelDeleteDeckButton = Ui<Button>("cancelDeleteDeckButton", builder.overlayConfirmDelete.transform);
+        builder.deleteWarningTextMesh = Part<TextMeshProUGUI>("deleteWarningTextMesh", builder.overlayConfirmDelete.transform);
+        builder.confirmDeleteDeckButton = Part<Button>("confirmDeleteDeckButton", builder.overlayConfirmDelete.transform);
+        builder.cancelDeleteDeckButton = Part<Button>("cancelDeleteDeckButton", builder.overlayConfirmDelete.transform);
         builder.deckSelectionWindow = Build.Obj<MainMenuWindow>("deckSelectionWindow", canvas, false);
         builder.deckButtonViewer = Build.Obj("deckButtonViewer", builder.deckSelectionWindow.transform);
         builder.deckButtonPrefab = Labelled(Build.Prefab("DeckButton").AddComponent<Button>()).gameObject;
@@ -53,14 +53,9 @@ public static partial class Scenes
         return card;
     }
 
-    static T Ui<T>(string name, Transform parent, bool active = true) where T : Component
-    {
-        return Build.Obj(name, parent, active).AddComponent<T>();
-    }
-
     static Button Labelled(Button button)
     {
-        Ui<TextMeshProUGUI>("Text", button.transform);
+        Part<TextMeshProUGUI>("Text", button.transform);
         return button;
     }
 }

@@ -56,9 +56,7 @@ public static partial class Scenes
         ui.playerTurnPopup = Part<Animator>("playerTurnPopup", ui.transform).gameObject;
         Part<TextMeshProUGUI>("Text", ui.playerTurnPopup.transform);
         Build.Fill(ui).endTurnButton.gameObject.AddComponent<Animator>();
-        ClickToLoadAsync quit = Build.Obj<ClickToLoadAsync>("QuitLoader", ui.transform);
-        quit.loadingBar.transform.SetParent(quit.loadingImage.transform, false);
-        quit.loadingImage.SetActive(false);
+        ClickToLoadAsync quit = Loader("QuitLoader", ui.transform);
         Build.OnClick(ui.quitGameButton, () => quit.ClickAsync((int)SceneType.MainMenu));
 
         control.playerOwner = GameplayPlayer("Player", board);
@@ -137,8 +135,8 @@ public static partial class Scenes
         return ad;
     }
 
-    static T Part<T>(string name, Transform parent) where T : Component
+    static T Part<T>(string name, Transform parent, bool active = true) where T : Component
     {
-        return Build.Obj(name, parent).AddComponent<T>();
+        return Build.Obj(name, parent, active).AddComponent<T>();
     }
 }

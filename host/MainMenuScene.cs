@@ -2,14 +2,13 @@
 // play, build decks and start each tutorial, the version text, the settings window and the
 // video ad menu (videos watched for currency). The profile header and windows come with the
 // ProfileManager prefab (BootScenes.cs).
+using UnityEngine;
 
 public static partial class Scenes
 {
     static void BuildMainMenu()
     {
-        ClickToLoadAsync loader = Build.Obj<ClickToLoadAsync>("ClickToLoadAsync");
-        loader.loadingBar.transform.SetParent(loader.loadingImage.transform, false);
-        loader.loadingImage.SetActive(false);
+        ClickToLoadAsync loader = Loader("ClickToLoadAsync", null);
         BootButton("PlayButton", null, () => loader.ClickAsync((int)SceneType.Gameplay));
         BootButton("DeckBuilderButton", null, () => loader.ClickAsync((int)SceneType.DeckBuilder));
 
@@ -29,5 +28,16 @@ public static partial class Scenes
         videoAds.videoAdManager = VideoAdManagerOn(Build.Obj("VideoAdManager", videoAds.transform));
         videoAds.videoAdManager.adMenu = videoAds;
         BootButton("VideoAdButton", null, () => videoAds.gameObject.SetActive(true));
+    }
+
+    /// <summary>
+    /// A scene loader whose loading image, holding its bar, shows only while it loads.
+    /// </summary>
+    static ClickToLoadAsync Loader(string name, Transform parent)
+    {
+        ClickToLoadAsync loader = Build.Obj<ClickToLoadAsync>(name, parent);
+        loader.loadingBar.transform.SetParent(loader.loadingImage.transform, false);
+        loader.loadingImage.SetActive(false);
+        return loader;
     }
 }
