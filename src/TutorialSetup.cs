@@ -129,6 +129,12 @@ public class TutorialSetup : MonoBehaviour
         // Found by name, so it must be active when this runs, since Find skips inactive objects.
         GameObject.Find("Hand Blocker Player1").SetActive(false);
         gameControl.InitializeGame();
+        // The decks are empty, so each side's two starting assets, which PlayerSetup places from
+        // the deck in a match, are dealt here.
+        SendCard("Desktop Computer", PlayersAsset.transform);
+        SendCard("ISP Connection", PlayersAsset.transform);
+        SendCard("Desktop Computer", EnemyAsset.transform);
+        SendCard("ISP Connection", EnemyAsset.transform);
         // Each lesson starts near the 30-point win so one round decides it. For example, Gaining
         // starts at 28 to 28, two points short for each side.
         switch (type)

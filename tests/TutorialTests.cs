@@ -21,8 +21,16 @@ public class TutorialTests
         return Play.Run("click endTurnButton", "wait 5", "screen");
     }
 
+    /// <summary>
+    /// Ends the round, goes on past its result and returns the screen after it.
+    /// </summary>
+    static string Continue()
+    {
+        return Play.Run("click endTurnButton", "wait 5", "click continueButton", "screen");
+    }
+
     [Fact]
-    public void BasicShowsTheBoardAndItsButtonPagesAndEndsTheRoundWithoutPoints()
+    public void BasicShowsTheBoardAndItsButtonPagesAndScoresTheStartingAssets()
     {
         string board = Lesson("basic");
         Assert.Contains("playerScoreText \"28\"", board);
@@ -32,9 +40,10 @@ public class TutorialTests
         Play.Run("click BeginButton");
         Assert.NotNull(Host.Find("BasicPage1"));
         Assert.NotNull(Host.Find("BasicButtonPage1"));
+        Assert.NotNull(Host.Find("Player/Asset/ISPConnection"));
         string end = EndRound();
         Assert.Contains("titleText \"End of Round 1\"", end);
-        Assert.Contains("playerPointsText \"LocalPlayer: 0\"", end);
+        Assert.Contains("playerPointsText \"LocalPlayer: 2\"", end);
     }
 
     [Fact]
@@ -49,14 +58,14 @@ public class TutorialTests
         Play.Run("drag DesktopComputer Player/Asset");
         Play.Run("click AssetPage2Button");
         Assert.NotNull(Host.Find("AssetPage3"));
-        Assert.Contains("playerPointsText \"LocalPlayer: 3\"", EndRound());
+        Assert.Contains("playerPointsText \"LocalPlayer: 5\"", EndRound());
         Assert.Contains("titleText \"LocalPlayer wins!\"", Play.Run("click continueButton", "screen"));
         Assert.Equal(1, ProfileManager.instance.GetCurrentPlayer().gamesWon);
         Assert.Equal(1, AICharacterManager.currentPlayerData.gamesLost);
     }
 
     [Fact]
-    public void DefendOpensAPagePerDefenseAndEndTurnAfterTheThird()
+    public void DefendOpensAPagePerDefenseAndEndTurnAfterTheThirdAndWins()
     {
         Assert.Contains("enemyScoreText \"25\"", Lesson("defend"));
         Assert.NotNull(Host.Find("Opponent/Attack/Spoofing__Hacking"));
@@ -67,12 +76,12 @@ public class TutorialTests
         string screen = Play.Run("drag Encryption Player/Defense", "click WirelessRouter", "click chooseCardButton", "screen");
         Assert.Contains("DefensePageEncryptionButton [button]", screen);
         Assert.Contains("endTurnButton [button]", screen);
-        Assert.Contains("playerPointsText \"LocalPlayer: 1\"", EndRound());
+        Assert.Contains("titleText \"LocalPlayer wins!\"", Continue());
         Assert.NotNull(Host.Find("DefensePageEnd"));
     }
 
     [Fact]
-    public void AttackCardsOpenTheNextPageAndCostTheOpponentItsPoints()
+    public void AttackCardsOpenTheNextPageAndCostTheOpponentTheGame()
     {
         Assert.Contains("playerScoreText \"29\"", Lesson("attack"));
         Assert.NotNull(Host.Find("Opponent/Asset/LaptopComputer"));
@@ -80,11 +89,11 @@ public class TutorialTests
         Play.Run("click Opponent/Asset/DesktopComputer", "click chooseCardButton");
         Play.Run("drag PasswordCracked Player/Attack", "drag Phishing Player/Attack", "click AttackPage2Button");
         Assert.NotNull(Host.Find("AttackPage3"));
-        Assert.Contains("enemyPointsText \"ChaoticBot: -2\"", EndRound());
+        Assert.Contains("titleText \"LocalPlayer wins!\"", Continue());
     }
 
     [Fact]
-    public void EventSecurityTrainingDiscardsTheOpponentsPhishing()
+    public void EventSecurityTrainingAndBudgetIncreasedWinAfterATie()
     {
         Assert.Contains("enemyScoreText \"29\"", Lesson("event"));
         Assert.NotNull(Host.Find("Player/Hand/BudgetIncreased"));
@@ -92,7 +101,9 @@ public class TutorialTests
         Play.Run("click Opponent/Attack/Phishing", "click chooseCardButton");
         Assert.NotNull(Host.Find("Opponent/Discard/Phishing"));
         Assert.NotNull(Host.Find("EventPage2"));
-        Assert.Contains("enemyPointsText \"ChaoticBot: 0\"", EndRound());
+        Play.Run("drag BudgetIncreased Player/Asset", "click Player/Asset/DesktopComputer", "click chooseCardButton");
+        Assert.Contains("enemyScoreText \"31\"", Continue());
+        Assert.Contains("titleText \"LocalPlayer wins!\"", Continue());
     }
 
     [Fact]
