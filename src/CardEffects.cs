@@ -1316,11 +1316,10 @@ public class CardEffects : MonoBehaviour
 
         UI.cardViewerUI.chooseFromDeckButton.interactable = false;
 
-        // Set button behavior.
+        // Set button behavior, dropping the listener an earlier search left.
+        UI.cardViewerUI.chooseFromDeckButton.onClick.RemoveAllListeners();
         if (numberToSelect == 0)
         {
-            // A listener is added on every call and never removed here, so each later deck search
-            // also runs the listeners left by earlier ones.
             UI.cardViewerUI.chooseFromDeckButton.onClick.AddListener(() =>
             {
                 buttonPressed = true;

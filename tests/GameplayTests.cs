@@ -252,6 +252,21 @@ public class GameplayTests
     }
 
     [Fact]
+    public void EachDeckSearchRunsItsOwnEffectOnce()
+    {
+        ToSetup();
+        Match("DesktopComputer:1,ISPConnection:1,PenetrationTester:30,EnhancedThreatProtection:10", "DesktopComputer:1,ISPConnection:1,Phishing:20");
+        PlayToRoundEnd();
+        Play.Run("click continueButton", "wait 2");
+        for (int i = 0; i < 2; i++)
+        {
+            Play.Run("drag Player/Hand/PenetrationTester Player/Defense", "click searchedDeckObjectContainer/EnhancedThreatProtection", "click chooseFromDeckButton");
+        }
+        string round2 = Text("MessageLog").Split("STARTING ROUND 2")[1];
+        Assert.Equal(2, round2.Split("put PenetrationTester into their discard pile.").Length - 1);
+    }
+
+    [Fact]
     public void CardsThatTakeNoTargetResolveForBothSides()
     {
         ToSetup();
