@@ -120,7 +120,8 @@ public static class Host
     }
 
     /// <summary>
-    /// The active object at PATH: its name, or Parent/Child names to tell it apart.
+    /// The active object at PATH: its name, or Parent/Child names to tell it apart. A name may end
+    /// in #N: the Nth active object of that name, in screen order.
     /// </summary>
     public static GameObject Find(string path)
     {
@@ -130,7 +131,12 @@ public static class Host
 
     static bool Matches(Transform t, string[] names, int i)
     {
-        if (t == null || t.name != names[i])
+        string[] step = names[i].Split('#');
+        if (t == null || t.name != step[0])
+        {
+            return false;
+        }
+        if (step.Length > 1 && Active().Where(go => go.name == step[0]).ElementAtOrDefault(int.Parse(step[1]) - 1) != t.gameObject)
         {
             return false;
         }
@@ -159,11 +165,13 @@ public static class Host
 
     /// <summary>
     /// The active scene's name, then each active object that shows text or takes input, indented
-    /// by its depth. What a face-down card holds is not shown.
+    /// by its depth, below the names of the objects that hold it. What a face-down card holds is
+    /// not shown.
     /// </summary>
     public static string Screen()
     {
         StringBuilder text = new StringBuilder("Scene " + SceneManager.GetActiveScene().name + "\n");
+        HashSet<Transform> named = new HashSet<Transform>();
         Transform faceDown = null;
         foreach (GameObject go in Active())
         {
@@ -175,12 +183,21 @@ public static class Host
             faceDown = shown == " [face down]" ? go.transform : faceDown;
             if (shown != null)
             {
+                List<Transform> line = new List<Transform>();
+                for (Transform t = go.transform; t != null && !named.Contains(t); t = t.parent)
+                {
+                    line.Insert(0, t);
+                }
                 int depth = 0;
-                for (Transform t = go.transform.parent; t != null; t = t.parent)
+                for (Transform t = line[0].parent; t != null; t = t.parent)
                 {
                     depth++;
                 }
-                text.Append(new string(' ', 2 * depth + 2)).Append(go.name).Append(shown).Append('\n');
+                foreach (Transform t in line)
+                {
+                    named.Add(t);
+                    text.Append(new string(' ', 2 * depth++ + 2)).Append(t.name).Append(t == go.transform ? shown : "").Append('\n');
+                }
             }
         }
         return text.ToString();

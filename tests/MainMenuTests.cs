@@ -63,13 +63,17 @@ public class MainMenuTests
     public void PickAProfileFromTheOfflineList()
     {
         Menu();
-        XML.CreateLocalPlayer("Bea", Color.red, 40, false, "Mascot2.0");
+        foreach (string name in new[] { "Ann", "Bea", "Cy" })
+        {
+            XML.CreateLocalPlayer(name, Color.red, 40, false, "Mascot2.0");
+        }
         XMLAI.GetAINames();
         string list = Play.Run("click loadProfileButton", "screen");
-        Assert.Contains("ProfileButton(Clone) \"Bea\" [button]", list);
+        Assert.Contains("  buttonListWindow\n", list);
         Assert.DoesNotContain("Bot", list);
-        string screen = Play.Run("click ProfileButton(Clone)", "screen");
-        Assert.Contains("headerProfileName \"Bea\"", screen);
+        string second = list.Split("ProfileButton(Clone) \"")[2].Split('"')[0];
+        string screen = Play.Run("click ProfileButton(Clone)#2", "screen");
+        Assert.Contains("headerProfileName \"" + second + "\"", screen);
         Assert.Contains("profileCurrency \"40\"", screen);
         Assert.Null(Host.Find("ProfileOfflineLoginView"));
     }
