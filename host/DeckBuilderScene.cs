@@ -32,6 +32,7 @@ public static partial class Scenes
         builder.confirmDeleteDeckButton = Part<Button>("confirmDeleteDeckButton", builder.overlayConfirmDelete.transform);
         builder.cancelDeleteDeckButton = Part<Button>("cancelDeleteDeckButton", builder.overlayConfirmDelete.transform);
         builder.deckSelectionWindow = Build.Obj<MainMenuWindow>("deckSelectionWindow", canvas, false);
+        BootButton("closeButton", builder.deckSelectionWindow.transform, () => builder.deckSelectionWindow.gameObject.SetActive(false));
         builder.deckButtonViewer = Build.Obj("deckButtonViewer", builder.deckSelectionWindow.transform);
         builder.deckButtonPrefab = Labelled(Build.Prefab("DeckButton").AddComponent<Button>()).gameObject;
         Build.Fill(builder);

@@ -99,7 +99,7 @@ public static partial class Scenes
         Transform window = (viewer.viewerWindow = Build.Obj("viewerWindow", viewer.transform)).transform;
         viewer.cardImage = Part<Image>("cardImage", window);
         viewer.cardNameText = Part<TextMeshProUGUI>("cardNameText", window);
-        viewer.closeButton = Part<Button>("closeButton", window);
+        BootButton("closeButton", window, viewer.CloseView);
         viewer.chooseCardButton = Part<Button>("chooseCardButton", window);
         viewer.optionalEffectButton = Part<Button>("optionalEffectButton", window);
         Transform search = (viewer.searchedDeckWindow = Build.Obj("searchedDeckWindow", viewer.transform)).transform;

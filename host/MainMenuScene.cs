@@ -21,6 +21,8 @@ public static partial class Scenes
         Build.Obj<VersionNumber>("VersionNumber");
 
         SettingsView settings = Build.Obj<SettingsView>("SettingsView", null, false);
+        settings.aiSpeedSlider.maxValue = 2;
+        settings.aiSpeedSlider.wholeNumbers = true;
         BootButton("closeButton", settings.transform, () => settings.gameObject.SetActive(false));
         BootButton("SettingsButton", null, () => settings.gameObject.SetActive(true));
 

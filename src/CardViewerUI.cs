@@ -13,7 +13,6 @@ public class CardViewerUI : MonoBehaviour
     public GameObject viewerWindow;
     public Image cardImage;
     public TextMeshProUGUI cardNameText;
-    public Button closeButton;
     public Button chooseCardButton;
     public Button optionalEffectButton;
 
@@ -25,7 +24,6 @@ public class CardViewerUI : MonoBehaviour
 
     void Awake()
     {
-        closeButton.onClick.AddListener(CloseView);
         optionalEffectButton.onClick.AddListener(UseOptionalEffect);
         CloseView();
         searchedDeckWindow.SetActive(false);

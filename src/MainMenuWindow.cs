@@ -1,20 +1,13 @@
 using UnityEngine;
-using UnityEngine.UI;
 using TMPro;
 
 /// <summary>
 /// A main menu window that other scripts show and hide through its GameObject, with a header that
-/// says what it is for and a button that closes it.
+/// says what it is for.
 /// </summary>
 public class MainMenuWindow : MonoBehaviour
 {
     public TextMeshProUGUI headerTitle;
-    public Button closeButton;
-
-    void Awake()
-    {
-        closeButton.onClick.AddListener(() => gameObject.SetActive(false));
-    }
 
     public void SetHeaderTitle(string title)
     {

@@ -83,14 +83,7 @@ public class ProfileCreatorView : MonoBehaviour
 
     private void SetSecurityQuestions()
     {
-        questionIDMap = new Dictionary<string, int>
-        {
-            { "What was the name of your first pet?", 1 },
-            { "In what city were you born?", 2 },
-            { "What was the name of your first school?", 3 },
-            { "What is your favorite book?", 4 },
-            { "What was the model of your first car?", 5 },
-        };
+        questionIDMap = new Dictionary<string, int>();
         UpdateValidSecurityQuestionOptions();
     }
 

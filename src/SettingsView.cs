@@ -1,7 +1,5 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using TMPro;
 using CTD;
 
 /// <summary>
@@ -14,21 +12,18 @@ public class SettingsView : MonoBehaviour
     public Slider musicVolumeSlider;
     public Slider sfxVolumeSlider;
     public Toggle onlineToggle;
-    public TMP_Dropdown aiSpeedDropdown;
+    public Slider aiSpeedSlider;
 
     void Start()
     {
-        // Option i is speed i in Settings.UpdateAISpeed.
-        aiSpeedDropdown.AddOptions(new List<string> { "Slow", "Normal", "Fast" });
-
         musicVolumeSlider.value = Settings.instance.volumeBGM;
         sfxVolumeSlider.value = Settings.instance.volumeSFX;
         onlineToggle.isOn = Settings.instance.isPlayingOnline;
-        aiSpeedDropdown.value = (int)Settings.instance.speedValue;
+        aiSpeedSlider.value = Settings.instance.speedValue;
 
         musicVolumeSlider.onValueChanged.AddListener(Settings.instance.UpdateMusicVolume);
         sfxVolumeSlider.onValueChanged.AddListener(Settings.instance.UpdateSFXVolume);
         onlineToggle.onValueChanged.AddListener(Settings.instance.UpdateOnlineStatus);
-        aiSpeedDropdown.onValueChanged.AddListener((int index) => Settings.instance.UpdateAISpeed(index));
+        aiSpeedSlider.onValueChanged.AddListener(Settings.instance.UpdateAISpeed);
     }
 }

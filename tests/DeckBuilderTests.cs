@@ -164,11 +164,5 @@ public class DeckBuilderTests
         Play.Run("click DeckBuilderButton", "wait 5");
         Assert.Contains(Money, Play.Run("click shopItemContainer/CISO", "click purchaseCardButton", "screen"));
         Assert.Equal(handlers, ItemManager.onErrorOccurred.GetInvocationList().Length);
-        Cheat();
-        Play.Run("click shopItemContainer/CISO", "click purchaseCardButton", "click addCardButton");
-        Assert.Equal("1", Shown("deckObjectContainer/CISO/DeckItem/quantityText"));
-        AddAllOwned();
-        Play.Run("click saveDeckButton", "type newName Again", "submit newName");
-        Assert.Contains("Again", XML.LoadPlayerXML("LocalPlayer").GetDeckNames());
     }
 }

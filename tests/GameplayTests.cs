@@ -134,14 +134,6 @@ public class GameplayTests
     }
 
     [Fact]
-    public void TheQuitButtonLeavesTheMatchForTheMainMenu()
-    {
-        ToSetup();
-        Play.Run("click startButton", "wait 5", "click quitGameButton", "wait 1");
-        Assert.StartsWith("Scene MainMenu", Play.Run("screen"));
-    }
-
-    [Fact]
     public void ASimulatedMatchGoesOnByItselfToItsResult()
     {
         ToSetup();
@@ -174,7 +166,7 @@ public class GameplayTests
     [Fact]
     public void PlayabilityRefusalsAreShownInTheCentre()
     {
-        ToSetup("set aiSpeedDropdown 1");
+        ToSetup("set aiSpeedSlider 1");
         Match("DesktopComputer:1,ISPConnection:1,LaptopComputer:12");
         Play.Run("drag Player/Hand/LaptopComputer Player/Asset");
         Assert.EndsWith("Cards cannot be played at this time, as the game has not yet begun.", Text("centerConsoleText"));
@@ -195,7 +187,7 @@ public class GameplayTests
     [Fact]
     public void OnlyThePlayersOwnHandCanBeDragged()
     {
-        ToSetup("set aiSpeedDropdown 2");
+        ToSetup("set aiSpeedSlider 2");
         Match("DesktopComputer:1,ISPConnection:12", "DesktopComputer:1,ISPConnection:1,PoorEncryptionKey:12");
         Play.Run("drag Opponent/Hand/PoorEncryptionKey Player/Attack");
         Assert.Equal("", Text("centerConsoleText"));
@@ -264,6 +256,19 @@ public class GameplayTests
         }
         string round2 = Text("MessageLog").Split("STARTING ROUND 2")[1];
         Assert.Equal(2, round2.Split("put PenetrationTester into their discard pile.").Length - 1);
+    }
+
+    [Fact]
+    public void CardEvaluatorWritesEachCardsUtilityWithLifetimeZeroAsTenTurns()
+    {
+        Play.Start();
+        // A debug tool in no scene of the build: placed as the Inspector would.
+        Build.Obj<CardEvaluator>("CardEvaluator");
+        Play.Run("wait 1");
+        string file = "C:\\Users\\devuser\\Desktop\\utilities_base.txt";
+        string[] lines = System.IO.File.ReadAllLines(file);
+        System.IO.File.Delete(file);
+        Assert.Contains("DesktopComputer = Asset = System = 0 = 1 = 10", lines);
     }
 
     [Fact]

@@ -118,7 +118,7 @@ public class MainMenuTests
     public void SettingsReachTheSpeakersAndTheOpponentSpeed()
     {
         Menu();
-        Play.Run("click SettingsButton", "set musicVolumeSlider 0.5", "set sfxVolumeSlider 0.25", "set aiSpeedDropdown 2");
+        Play.Run("click SettingsButton", "set musicVolumeSlider 0.5", "set sfxVolumeSlider 0.25", "set aiSpeedSlider 2");
         AudioSource[] speakers = SoundController.instance.GetComponentsInChildren<AudioSource>();
         Assert.Equal(0.1f, speakers[0].volume, 5);
         Assert.Equal(0.5f, speakers[1].volume, 5);
