@@ -1,6 +1,4 @@
-// Stand-in for Unity's audio: UnityEngine.AudioClip and AudioSource (playing is logged and lasts the clip's length in simulated time), and UnityEngine.Audio.AudioMixer.
-using System.Collections.Generic;
-
+// Stand-in for Unity's audio: UnityEngine.AudioClip and AudioSource (playing is logged and lasts the clip's length in simulated time), and an empty UnityEngine.Audio.AudioMixer.
 namespace UnityEngine
 {
     /// <summary>
@@ -21,7 +19,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public bool mute;
         [SerializeField] private float volumeValue = 1f;
         private bool playing;
         private double endAt;
@@ -47,31 +44,11 @@ namespace UnityEngine
             }
         }
 
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
-        {
-            Debug.Log("Playing audio " + clip.name);
-        }
-
-        public void Stop()
-        {
-            playing = false;
-        }
-
         public void Pause()
         {
             if (isPlaying)
             {
                 playing = false;
-                endAt -= Engine.time;
-            }
-        }
-
-        public void UnPause()
-        {
-            if (!playing && clip != null && endAt > 0)
-            {
-                playing = true;
-                endAt += Engine.time;
             }
         }
     }
@@ -80,21 +57,9 @@ namespace UnityEngine
 namespace UnityEngine.Audio
 {
     /// <summary>
-    /// Mixer parameters, stored.
+    /// An audio mixer, with no parameters: it is here so that the namespace UnityEngine.Audio exists.
     /// </summary>
     public class AudioMixer : Object
     {
-        private readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
-
-        public bool SetFloat(string name, float value)
-        {
-            parameters[name] = value;
-            return true;
-        }
-
-        public bool GetFloat(string name, out float value)
-        {
-            return parameters.TryGetValue(name, out value);
-        }
     }
 }

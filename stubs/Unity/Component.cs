@@ -29,12 +29,6 @@ namespace UnityEngine
             set { gameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
-
         public bool CompareTag(string tag)
         {
             return gameObject.CompareTag(tag);
@@ -43,11 +37,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
         }
 
         public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -264,12 +253,6 @@ namespace UnityEngine
             set { localRotationValue = value; }
         }
 
-        public Quaternion rotation
-        {
-            get { return localRotationValue; }
-            set { localRotationValue = value; }
-        }
-
         public Vector3 localScale
         {
             get { return localScaleValue; }
@@ -309,11 +292,6 @@ namespace UnityEngine
             return children[index];
         }
 
-        public int GetSiblingIndex()
-        {
-            return parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
-        }
-
         public void SetSiblingIndex(int index)
         {
             if (parentTransform != null)
@@ -322,26 +300,6 @@ namespace UnityEngine
                 siblings.Remove(this);
                 siblings.Insert(Math.Clamp(index, 0, siblings.Count), this);
             }
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
-        }
-
-        public Transform Find(string name)
-        {
-            Transform found = this;
-            foreach (string part in name.Split('/'))
-            {
-                found = found?.children.Find(c => c.name == part);
-            }
-            return found;
         }
 
         public IEnumerator GetEnumerator()
@@ -358,6 +316,5 @@ namespace UnityEngine
         public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
         public Vector2 sizeDelta = new Vector2(100f, 100f);
-        public Vector2 anchoredPosition;
     }
 }

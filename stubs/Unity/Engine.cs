@@ -162,11 +162,6 @@ namespace UnityEngine
     /// </summary>
     public static class Time
     {
-        public static float time
-        {
-            get { return (float)Engine.time; }
-        }
-
         public static float deltaTime
         {
             get { return Engine.frameStep; }
@@ -222,15 +217,8 @@ namespace UnityEngine
     /// </summary>
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Tab = 9,
         Return = 13,
-        Escape = 27,
-        Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
         BackQuote = 96,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
     }
 
     /// <summary>
@@ -290,11 +278,6 @@ namespace UnityEngine
         {
             Debug.Log("Opening URL " + url);
         }
-
-        public static void Quit()
-        {
-            Debug.Log("Quit");
-        }
     }
 
     /// <summary>
@@ -303,19 +286,15 @@ namespace UnityEngine
     public enum CursorMode
     {
         Auto,
-        ForceSoftware,
     }
 
     /// <summary>
-    /// The mouse cursor image, stored.
+    /// The mouse cursor image; nothing is drawn here.
     /// </summary>
     public static class Cursor
     {
-        public static Texture2D texture { get; private set; }
-
         public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
         {
-            Cursor.texture = texture;
         }
     }
 
@@ -387,43 +366,6 @@ namespace UnityEngine
     public sealed class RangeAttribute : Attribute
     {
         public RangeAttribute(float min, float max)
-        {
-        }
-    }
-
-    /// <summary>Inspector header.</summary>
-    public sealed class HeaderAttribute : Attribute
-    {
-        public HeaderAttribute(string header)
-        {
-        }
-    }
-
-    /// <summary>Inspector tooltip.</summary>
-    public sealed class TooltipAttribute : Attribute
-    {
-        public TooltipAttribute(string tooltip)
-        {
-        }
-    }
-
-    /// <summary>Hides a field in the Inspector.</summary>
-    public sealed class HideInInspector : Attribute
-    {
-    }
-
-    /// <summary>Inspector spacing.</summary>
-    public sealed class SpaceAttribute : Attribute
-    {
-        public SpaceAttribute(float height = 8f)
-        {
-        }
-    }
-
-    /// <summary>Multi-line Inspector text.</summary>
-    public sealed class TextAreaAttribute : Attribute
-    {
-        public TextAreaAttribute(int minLines = 3, int maxLines = 3)
         {
         }
     }

@@ -28,18 +28,6 @@ namespace UnityEngine.EventSystems
         void OnPointerExit(PointerEventData eventData);
     }
 
-    /// <summary>Receives button presses.</summary>
-    public interface IPointerDownHandler : IEventSystemHandler
-    {
-        void OnPointerDown(PointerEventData eventData);
-    }
-
-    /// <summary>Receives button releases.</summary>
-    public interface IPointerUpHandler : IEventSystemHandler
-    {
-        void OnPointerUp(PointerEventData eventData);
-    }
-
     /// <summary>Receives the start of a drag.</summary>
     public interface IBeginDragHandler : IEventSystemHandler
     {
@@ -75,7 +63,7 @@ namespace UnityEngine.EventSystems
     }
 
     /// <summary>
-    /// Data of a pointer event: which button, where, and what is pressed, entered or dragged.
+    /// Data of a pointer event: which button, where, and what is dragged.
     /// </summary>
     public class PointerEventData : BaseEventData
     {
@@ -83,8 +71,6 @@ namespace UnityEngine.EventSystems
         public enum InputButton
         {
             Left,
-            Right,
-            Middle,
         }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem)
@@ -94,10 +80,6 @@ namespace UnityEngine.EventSystems
         public InputButton button { get; set; }
 
         public Vector2 position { get; set; }
-
-        public GameObject pointerEnter { get; set; }
-
-        public GameObject pointerPress { get; set; }
 
         public GameObject pointerDrag { get; set; }
     }
@@ -133,11 +115,8 @@ namespace UnityEngine.EventSystems
         /// </summary>
         public static GameObject pointerTarget { get; set; }
 
-        public GameObject currentSelectedGameObject { get; private set; }
-
         public void SetSelectedGameObject(GameObject selected)
         {
-            currentSelectedGameObject = selected;
         }
 
         /// <summary>
@@ -204,9 +183,6 @@ namespace UnityEngine.EventSystems
         public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
 
         public static EventFunction<IPointerEnterHandler> pointerEnterHandler { get; } = (h, d) => h.OnPointerEnter((PointerEventData)d);
-        public static EventFunction<IPointerExitHandler> pointerExitHandler { get; } = (h, d) => h.OnPointerExit((PointerEventData)d);
-        public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } = (h, d) => h.OnPointerDown((PointerEventData)d);
-        public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (h, d) => h.OnPointerUp((PointerEventData)d);
         public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, d) => h.OnPointerClick((PointerEventData)d);
         public static EventFunction<IBeginDragHandler> beginDragHandler { get; } = (h, d) => h.OnBeginDrag((PointerEventData)d);
         public static EventFunction<IDragHandler> dragHandler { get; } = (h, d) => h.OnDrag((PointerEventData)d);

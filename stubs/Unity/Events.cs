@@ -111,11 +111,6 @@ namespace UnityEngine.Events
             runtime.Add(call);
         }
 
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            runtime.Remove(call);
-        }
-
         public void Invoke(T0 arg0)
         {
             foreach (Delegate call in Calls())
@@ -138,11 +133,6 @@ namespace UnityEngine.Events
     public static class UnityEventTools
     {
         public static void AddPersistentListener(UnityEventBase unityEvent, UnityAction call)
-        {
-            unityEvent.persistent.Add(call);
-        }
-
-        public static void AddPersistentListener<T0>(UnityEvent<T0> unityEvent, UnityAction<T0> call)
         {
             unityEvent.persistent.Add(call);
         }

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -13,11 +12,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool keepOnLoad;
-        private readonly Scene createdIn = SceneManager.GetActiveScene();
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name, params Type[] components)
         {
@@ -42,11 +36,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
 
         public int layer { get; set; }
-
-        public Scene scene
-        {
-            get { return transform.root.gameObject.keepOnLoad ? new Scene("DontDestroyOnLoad", -1) : createdIn; }
-        }
 
         public GameObject gameObject
         {

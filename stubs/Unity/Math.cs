@@ -210,11 +210,6 @@ namespace UnityEngine
     /// </summary>
     public static class Mathf
     {
-        public static float Abs(float f)
-        {
-            return Math.Abs(f);
-        }
-
         public static int Abs(int i)
         {
             return Math.Abs(i);
@@ -272,12 +267,6 @@ namespace UnityEngine
         public static int Range(int min, int max)
         {
             return max <= min ? min : generator.Next(min, max);
-        }
-
-        /// <summary>A number from min to max, both included.</summary>
-        public static float Range(float min, float max)
-        {
-            return min + (float)generator.NextDouble() * (max - min);
         }
     }
 }

@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -24,19 +23,6 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.done = true;
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.coroutines.Where(c => ReferenceEquals(c.owner, this)).ToList().ForEach(StopCoroutine);
-        }
-
         public void Invoke(string methodName, float time)
         {
             InvokeRepeating(methodName, time, 0f);
@@ -45,21 +31,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             Engine.invokes.Add(new Invocation { owner = this, method = methodName, at = Engine.time + time, rate = repeatRate });
-        }
-
-        public void CancelInvoke()
-        {
-            Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this));
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.invokes.Any(i => ReferenceEquals(i.owner, this) && i.method == methodName);
         }
     }
 
@@ -234,7 +205,5 @@ namespace UnityEngine
         public bool isDone { get; internal set; }
 
         public float progress { get; internal set; }
-
-        public bool allowSceneActivation { get; set; } = true;
     }
 }

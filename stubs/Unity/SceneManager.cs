@@ -12,23 +12,19 @@ namespace UnityEngine.SceneManagement
     public enum LoadSceneMode
     {
         Single,
-        Additive,
     }
 
     /// <summary>
-    /// A loaded scene's name and build index.
+    /// A loaded scene's name.
     /// </summary>
     public struct Scene
     {
-        public Scene(string name, int buildIndex)
+        public Scene(string name)
         {
             this.name = name;
-            this.buildIndex = buildIndex;
         }
 
         public string name { get; }
-
-        public int buildIndex { get; }
     }
 
     /// <summary>
@@ -120,7 +116,7 @@ namespace UnityEngine.SceneManagement
         }
 
         /// <summary>
-        /// Each frame: an async load reaches 0.9, and in a following frame (when activation is allowed) it loads.
+        /// Each frame: an async load reaches 0.9, and in a following frame it loads.
         /// </summary>
         internal static void Progress()
         {
@@ -130,7 +126,7 @@ namespace UnityEngine.SceneManagement
                 {
                     operation.progress = 0.9f;
                 }
-                else if (operation.allowSceneActivation && pending < 0)
+                else if (pending < 0)
                 {
                     loading.Remove(operation);
                     pending = operation.index;
@@ -154,7 +150,7 @@ namespace UnityEngine.SceneManagement
             {
                 root.DestroyNow();
             }
-            active = new Scene(scenes[index].Key, index);
+            active = new Scene(scenes[index].Key);
             building = true;
             try
             {

@@ -14,14 +14,7 @@ namespace TMPro
     public enum TextAlignmentOptions
     {
         TopLeft,
-        Top,
-        TopRight,
-        Left,
         Center,
-        Right,
-        BottomLeft,
-        Bottom,
-        BottomRight,
     }
 
     /// <summary>
@@ -88,16 +81,12 @@ namespace TMPro
             }
         }
 
-        public bool isFocused { get; private set; }
-
         public void ActivateInputField()
         {
-            isFocused = true;
         }
 
         public void DeactivateInputField()
         {
-            isFocused = false;
         }
     }
 
@@ -113,11 +102,6 @@ namespace TMPro
         public class OptionData
         {
             public string text;
-            public Sprite image;
-
-            public OptionData()
-            {
-            }
 
             public OptionData(string text)
             {
@@ -135,7 +119,6 @@ namespace TMPro
 
         public DropdownEvent onValueChanged = new DropdownEvent();
         public List<OptionData> options = new List<OptionData>();
-        public TMP_Text captionText;
         [SerializeField] private int m_Value;
 
         public int value
@@ -146,7 +129,6 @@ namespace TMPro
                 if (value != m_Value && options.Count > 0)
                 {
                     m_Value = Math.Clamp(value, 0, options.Count - 1);
-                    RefreshShownValue();
                     onValueChanged.Invoke(m_Value);
                 }
             }
@@ -155,21 +137,11 @@ namespace TMPro
         public void AddOptions(List<string> options)
         {
             this.options.AddRange(options.Select(o => new OptionData(o)));
-            RefreshShownValue();
         }
 
         public void ClearOptions()
         {
             options.Clear();
-            RefreshShownValue();
-        }
-
-        public void RefreshShownValue()
-        {
-            if (captionText != null)
-            {
-                captionText.text = m_Value < options.Count ? options[m_Value].text : "";
-            }
         }
     }
 }

@@ -18,8 +18,6 @@ namespace UnityEngine
     /// </summary>
     public class CanvasGroup : Behaviour
     {
-        public float alpha = 1f;
-        public bool interactable = true;
         public bool blocksRaycasts = true;
     }
 
@@ -65,7 +63,6 @@ namespace UnityEngine.UI
     /// </summary>
     public class RawImage : Graphic
     {
-        public Texture texture;
     }
 
     /// <summary>
@@ -85,10 +82,7 @@ namespace UnityEngine.UI
         public Color normalColor;
         public Color highlightedColor;
         public Color pressedColor;
-        public Color selectedColor;
         public Color disabledColor;
-        public float colorMultiplier;
-        public float fadeDuration;
 
         public static ColorBlock defaultColorBlock
         {
@@ -99,10 +93,7 @@ namespace UnityEngine.UI
                     normalColor = Color.white,
                     highlightedColor = new Color(0.9607843f, 0.9607843f, 0.9607843f),
                     pressedColor = new Color(0.78431374f, 0.78431374f, 0.78431374f),
-                    selectedColor = new Color(0.9607843f, 0.9607843f, 0.9607843f),
                     disabledColor = new Color(0.78431374f, 0.78431374f, 0.78431374f, 0.5019608f),
-                    colorMultiplier = 1f,
-                    fadeDuration = 0.1f,
                 };
             }
         }
@@ -118,10 +109,7 @@ namespace UnityEngine.UI
         public enum Mode
         {
             None = 0,
-            Horizontal = 1,
-            Vertical = 2,
             Automatic = 3,
-            Explicit = 4,
         }
 
         public Mode mode;
@@ -135,10 +123,7 @@ namespace UnityEngine.UI
         /// <summary>How state changes show.</summary>
         public enum Transition
         {
-            None,
             ColorTint,
-            SpriteSwap,
-            Animation,
         }
 
         public bool interactable = true;

@@ -22,8 +22,6 @@ namespace UnityEngine.Video
         CameraFarPlane,
         CameraNearPlane,
         RenderTexture,
-        MaterialOverride,
-        APIOnly,
     }
 
     /// <summary>
@@ -31,20 +29,15 @@ namespace UnityEngine.Video
     /// </summary>
     public enum VideoAudioOutputMode
     {
-        None,
         AudioSource,
         Direct,
-        APIOnly,
     }
 
     /// <summary>
-    /// Plays a clip for its length, then raises loopPointReached.
+    /// Plays a clip for its length.
     /// </summary>
     public class VideoPlayer : Behaviour
     {
-        /// <summary>A video player event.</summary>
-        public delegate void EventHandler(VideoPlayer source);
-
         public VideoClip clip;
         public VideoRenderMode renderMode = VideoRenderMode.RenderTexture;
         public VideoAudioOutputMode audioOutputMode = VideoAudioOutputMode.Direct;
@@ -52,15 +45,10 @@ namespace UnityEngine.Video
         private AudioSource targetAudioSource;
         private double endAt;
 
-        public event EventHandler loopPointReached;
-
         public bool isPlaying { get; private set; }
-
-        public bool isPrepared { get; private set; }
 
         public void Prepare()
         {
-            isPrepared = clip != null;
         }
 
         public void Play()
@@ -68,14 +56,9 @@ namespace UnityEngine.Video
             if (clip != null)
             {
                 Debug.Log("Playing video " + clip.name);
-                isPrepared = isPlaying = true;
+                isPlaying = true;
                 endAt = Engine.time + clip.length;
             }
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
         }
 
         public void SetTargetAudioSource(ushort trackIndex, AudioSource source)
@@ -98,7 +81,6 @@ namespace UnityEngine.Video
             if (isPlaying && Engine.time + 1e-6 >= endAt)
             {
                 isPlaying = false;
-                loopPointReached?.Invoke(this);
             }
         }
     }

@@ -20,7 +20,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// An HTTP request started at construction (GET, or POST with a form); yield it to wait for it.
+    /// An HTTP POST of a form, started at construction; yield it to wait for it.
     /// </summary>
     public class WWW : CustomYieldInstruction
     {
@@ -29,19 +29,10 @@ namespace UnityEngine
         private string errorText;
         private byte[] body;
 
-        public WWW(string url)
-        {
-            this.url = url;
-            request = client.GetAsync(url);
-        }
-
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             request = client.PostAsync(url, new FormUrlEncodedContent(form.fields));
         }
-
-        public string url { get; }
 
         public bool isDone
         {
