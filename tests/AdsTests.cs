@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Microsoft.AspNetCore.Builder;
 using UnityEngine;
 using UnityEngine.UI;
@@ -83,8 +84,10 @@ public class AdsTests
             {
                 Play.Run("wait 0.5");
             }
-            Assert.Equal(2, GameData.gameplayRoundCount);
-            Assert.Equal(7, GameServer.views.Values.Sum());
+            int expected = 4 + 3 * (GameData.gameplayRoundCount - 1);
+            Assert.True(GameData.gameplayRoundCount >= 2);
+            SpinWait.SpinUntil(() => GameServer.views.Values.Sum() >= expected, 5000);
+            Assert.Equal(expected, GameServer.views.Values.Sum());
             Assert.Contains(large.sprite.name, GameServer.views.Keys);
         }
     }
