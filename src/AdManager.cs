@@ -60,6 +60,9 @@ public class AdManager : MonoBehaviour {
 		// Each slot rolls independently, so two slots of one type may show the same ad.
 		foreach (ClickableAd ad in adObjectList) {
 			AdData rolledData = GetAdImageData (imageType);
+			if (rolledData == null) {
+				continue;
+			}
 			ad.InitializeAd (rolledData, GetAdImage(rolledData.filename));
 		}
 	}
@@ -73,7 +76,7 @@ public class AdManager : MonoBehaviour {
 	AdData GetAdImageData(AdImageType imageType){
 		List<int>validIndices = new List<int>();
 
-		// Returns null when nothing is loaded; DisplayAds then reads filename from null.
+		// Returns null when nothing is loaded; DisplayAds then leaves the slot as it is.
 		if(ads == null || ads.Count == 0){
 			Debug.LogError("No ads to parse. Returning.");
 			return null;
@@ -90,8 +93,11 @@ public class AdManager : MonoBehaviour {
 			}
 		}
 
-		// Integer Random.Range excludes the upper bound, giving 0 to Count - 1. If no ad matches
-		// the type, Count is 0 and the next index read throws.
+		// Integer Random.Range excludes the upper bound, giving 0 to Count - 1. If no ad of the
+		// type has a weight above zero, there is nothing to pick.
+		if (validIndices.Count == 0) {
+			return null;
+		}
 		int rolledIndex = UnityEngine.Random.Range (0, validIndices.Count);
 		int rolledAdIndex = validIndices[rolledIndex];
 

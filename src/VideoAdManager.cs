@@ -69,7 +69,9 @@ public class VideoAdManager : MonoBehaviour {
 	/// </summary>
 	public void Initialize() {
 		// Must run before ShowVideoDisplay or the fade, which restore and fade this colour.
-		screenColor = backgroundScreen.color;
+		if (backgroundScreen != null) {
+			screenColor = backgroundScreen.color;
+		}
 	}
 
 	#region UNITY_MONOBEHAVIOUR

@@ -178,18 +178,20 @@ public class XMLAdvertising : XMLUtility
     }
 
     /// <summary>
-    /// Rebuilds the file before reading, so the result is always the seeded defaults rather than
-    /// anything saved since.
+    /// Seeds the file with the defaults only when there is none yet, then reads back what is saved.
     /// </summary>
     public static List<AdData> GetAdEntries()
     {
         XmlDocument xmlDoc = GetAdXML();
 
-        // Rebuild the XML file
-        CreateAdXML();
+        if (xmlDoc == null)
+        {
+            // Build the XML file
+            CreateAdXML();
 
-        // Re-acquire the XML
-        xmlDoc = GetAdXML();
+            // Re-acquire the XML
+            xmlDoc = GetAdXML();
+        }
 
         XmlNode advertisingNode =
             xmlDoc.SelectSingleNode(
