@@ -11,7 +11,8 @@ public class TempSplashVideoHandler : MonoBehaviour
     public VideoAdManager videoAdManager;
 
     /// <summary>
-    /// Starts locked so the wait below holds until the video manager calls back with false.
+    /// Starts locked so the wait below holds until the video manager calls back, whether or not the
+    /// video played.
     /// </summary>
     private bool isLocked = true;
 
@@ -25,15 +26,15 @@ public class TempSplashVideoHandler : MonoBehaviour
     {
         StartCoroutine(videoAdManager.PlayVideo(AdVideoType.Intro, SetCoroutineLock));
 
-        // If the callback never passes false, this coroutine never gets to the outro scene.
+        // If the callback never comes, this coroutine never gets to the outro scene.
         yield return new WaitUntil(() => !isLocked);
 
         PlaySplashOutro();
     }
 
-    private void SetCoroutineLock(bool isLocked)
+    private void SetCoroutineLock(bool isCompleted)
     {
-        this.isLocked = isLocked;
+        this.isLocked = false;
     }
 
     private void PlaySplashOutro()

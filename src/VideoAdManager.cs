@@ -124,9 +124,8 @@ public class VideoAdManager : MonoBehaviour {
 		} else
 			Debug.LogWarning ("Query module is not instantiated.");
 
-		// Called with false even after a full playback; VideoAdMenu grants the reward regardless
-		// of the value.
-		callback (false);
+		// True only when a clip was found and played to its end; a missing clip plays nothing.
+		callback (videoPlayer.clip != null);
 	}
 
 

@@ -102,9 +102,11 @@ public class VideoAdMenu : MonoBehaviour {
 	/// </summary>
 	/// <param name="isCompleted">If set to <c>true</c> is completed.</param>
 	void OnVideoCompleted(bool isCompleted){
-		// The stored value is the one from the button that started the video; isCompleted is not
-		// checked.
-		ProfileManager.instance.GetCurrentPlayer().UpdateCurrency (valueOfCurrentVideo);
+		// The stored value is the one from the button that started the video, granted only when it
+		// played to its end.
+		if (isCompleted) {
+			ProfileManager.instance.GetCurrentPlayer().UpdateCurrency (valueOfCurrentVideo);
+		}
 		SetButtonsActive (true);
 		videoAdManager.videoDisplay.enabled = false;
 	}

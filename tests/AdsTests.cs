@@ -93,6 +93,23 @@ public class AdsTests
     }
 
     [Fact]
+    public void AMatchWhoseAdFileHasNoAdForASlotFillsTheOthersAndGoesOn()
+    {
+        Play.Start();
+        Play.Run("wait 30", "click offlineSignInButton");
+        File.WriteAllText(XMLUtility.GetPathForXMLFile(XMLAdvertising.advertisementFileName), "<Advertising />");
+        XMLAdvertising.CreateAdEntry(new AdData(AdImageType.GameBoardLogo, "RENDANOR_Medium_Logo", 1, DateTime.Now, DateTime.Now.AddYears(1), 0, "http://www.center.example"));
+        Play.Run("click PlayButton", "wait 5", "click simulateButton");
+        for (int i = 0; i < 100 && GameData.gameplayRoundCount < 2; i++)
+        {
+            Play.Run("wait 0.5");
+        }
+        Assert.True(GameData.gameplayRoundCount >= 2);
+        Assert.Null(Host.Find("LargeAd").GetComponent<Image>().sprite);
+        Assert.Equal("RENDANOR_Medium_Logo", Host.Find("LogoAd").GetComponent<Image>().sprite.name);
+    }
+
+    [Fact]
     public void ClickingAnAdReportsItOpensItsAddressAndBlocksItForASecond()
     {
         using (Server())
@@ -140,6 +157,27 @@ public class AdsTests
     }
 
     [Fact]
+    public void AVideoThatFailsToPlayGrantsNoCurrency()
+    {
+        VideoMenu();
+        XMLAdvertising.CreateAdXML();
+        XMLAdvertising.CreateAdEntry(new AdData(AdVideoType.IncentiveShort, "Missing", 1, DateTime.Now, DateTime.Now.AddYears(1), 0));
+        VideoLoader.Initialize();
+        try
+        {
+            string menu = Play.Run("click VideoAdButton", "click watch10Byte", "wait 4", "screen");
+            Assert.Contains("watch10Byte [button]", menu);
+            Assert.Contains("profileCurrency \"0\"", menu);
+        }
+        finally
+        {
+            // The video list is kept past Play.Start: load it from the defaults again for later tests.
+            XMLAdvertising.CreateAdXML();
+            VideoLoader.Initialize();
+        }
+    }
+
+    [Fact]
     public void WithoutTheServerTheFailedUpdateIsLoggedAndTheGameGoesOn()
     {
         VideoMenu();
@@ -156,8 +194,8 @@ public class AdsTests
         XMLAdvertising.CreateAdEntry(new AdData(AdVideoType.IncentiveShort, "Extra", 2, DateTime.Now, DateTime.Now, 0));
         Assert.Contains("Name=\"Extra\"", File.ReadAllText(Path.Combine(folder, ".advert.xml")));
         List<AdData> ads = XMLAdvertising.GetAdEntries();
-        Assert.Equal(12, ads.Count);
-        Assert.DoesNotContain(ads, ad => ad.filename == "Extra");
+        Assert.Equal(13, ads.Count);
+        Assert.Contains(ads, ad => ad.filename == "Extra");
         AdData large = ads.First(ad => ad.imageType == AdImageType.GameBoardLarge);
         Assert.Equal(("RENDANOR_Ad-Promo", 1, "http://www.center.example"), (large.filename, large.weight, large.URL));
         Assert.Equal(3, ads.Count(ad => ad.videoType == AdVideoType.IncentiveLong && ad.URL == ""));
