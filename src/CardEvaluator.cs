@@ -28,7 +28,7 @@ public class CardEvaluator : MonoBehaviour
             utilityLog += name + " = " + newCard.cardType + " = " + newCard.subtype + " = " + newCard.baseLifeTime + " = " + newCard.baseScoreValue + " = " + newUtilityValue + "\n";
         }
 
-        System.IO.File.WriteAllText("C:\\Users\\devuser\\Desktop\\utilities_base.txt", utilityLog);
+        System.IO.File.WriteAllText(Path.Combine(Application.persistentDataPath, "utilities_base.txt"), utilityLog);
     }
 
     /// <summary>

@@ -61,7 +61,7 @@ public class Draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
         // Turns the mouse position into canvas-local coordinates using the canvas camera, so the
         // card follows the cursor in both camera and overlay canvas modes.
         RectTransformUtility.ScreenPointToLocalPointInRectangle(gameplayCanvas.transform as RectTransform, Input.mousePosition, gameplayCanvas.worldCamera, out localPoint);
-        transform.position = localPoint;
+        transform.localPosition = localPoint;
     }
     #endregion
 

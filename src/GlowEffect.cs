@@ -70,20 +70,19 @@ public class GlowEffect : MonoBehaviour
                 // hand card needs one.
                 SetHighlight(handCard, false);
             }
+        }
 
-            // animate endTurn to flash to remind player to pass turn.
-            if (!foundPlayable && !isChoiceRequired || control.playerOwner.hand.Count == 0)
-            {
-                // This runs inside the loop, so only the state after the last card counts. With &&
-                // binding tighter than ||, it flashes when nothing is playable outside a choice,
-                // or when the hand is empty; an empty hand never enters the loop, though.
-                control.UI.endTurnButton.GetComponent<Animator>().SetBool("Flash", true);
-            }
-            else
-            {
-                // shut off flash animation
-                control.UI.endTurnButton.GetComponent<Animator>().SetBool("Flash", false);
-            }
+        // animate endTurn to flash to remind player to pass turn.
+        if (!foundPlayable && !isChoiceRequired || control.playerOwner.hand.Count == 0)
+        {
+            // With && binding tighter than ||, it flashes when nothing is playable outside a
+            // choice, or when the hand is empty.
+            control.UI.endTurnButton.GetComponent<Animator>().SetBool("Flash", true);
+        }
+        else
+        {
+            // shut off flash animation
+            control.UI.endTurnButton.GetComponent<Animator>().SetBool("Flash", false);
         }
 
         // update GameBoard cards before returning

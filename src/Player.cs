@@ -680,7 +680,7 @@ public class Player : MonoBehaviour
         return cardObject;
     }
 
-    public void UpdateCardLocation(GameObject cardObject, ZoneType targetZone, bool isMovementAnimated)
+    public void UpdateCardLocation(GameObject cardObject, ZoneType targetZone, bool isMovementAnimated, DeckPosition position = DeckPosition.bottom)
     {
         if ( targetZone != ZoneType.Hand || GameControl.Instance.enemyOwner == this)
         {
@@ -729,15 +729,15 @@ public class Player : MonoBehaviour
                 }
             }
 
-            StartCoroutine(AnimateMovement(cardObject, targetZone, isCardHidden));
+            StartCoroutine(AnimateMovement(cardObject, targetZone, isCardHidden, position));
         }
         else
         {
-            MoveToLocation( cardObject, targetZone );
+            MoveToLocation( cardObject, targetZone, position );
         }
     }
 
-    private IEnumerator AnimateMovement(GameObject card, ZoneType targetZone, bool isCardHidden)
+    private IEnumerator AnimateMovement(GameObject card, ZoneType targetZone, bool isCardHidden, DeckPosition position)
     {
         card.SetActive( true );
         if ( isCardHidden )
@@ -754,7 +754,7 @@ public class Player : MonoBehaviour
 
         if (GameData.cardMovementSpeed <= 0)
         {
-            MoveToLocation( card, targetZone );
+            MoveToLocation( card, targetZone, position );
             yield break;
         }
 
@@ -769,7 +769,7 @@ public class Player : MonoBehaviour
 
             if (timeCount >= 1)
             {
-                MoveToLocation( card, targetZone );
+                MoveToLocation( card, targetZone, position );
                 GameControl.Instance.animatingMovement = false;
             }
             yield return null;
@@ -800,7 +800,7 @@ public class Player : MonoBehaviour
     {
         for (int i = 0; i < numCardsToCycle; i++)
         {
-            deck.Insert( deck.Count - 1, deck[0] );
+            deck.Add( deck[0] );
             deck.RemoveAt( 0 );
         }
     }
@@ -824,7 +824,7 @@ public class Player : MonoBehaviour
 
     public void ReturnToDeck(GameObject cardObject, DeckPosition position)
     {
-        UpdateCardLocation( cardObject, ZoneType.Deck, true );
+        UpdateCardLocation( cardObject, ZoneType.Deck, true, position );
         
     }
 

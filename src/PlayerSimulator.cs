@@ -114,7 +114,7 @@ public class PlayerSimulator : MonoBehaviour
         int utilityValue = 0;
         int cardScore = 0;
         int assumedDuration = 5; //Is a way to approximate the utility value of cards with unlimited duration.
-        cardScore = card.roundsRemaining != -1 ? assumedDuration : card.roundsRemaining;
+        cardScore = card.roundsRemaining == -1 ? assumedDuration : card.roundsRemaining;
 
         utilityValue += (Mathf.Abs(card.GetScoreValue()) * cardScore);
 

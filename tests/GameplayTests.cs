@@ -259,15 +259,36 @@ public class GameplayTests
     }
 
     [Fact]
+    public void TheDeckCyclesToItsBottomAndTakesAReturnedCardOnTopWhenAsked()
+    {
+        ToSetup();
+        Match("DesktopComputer:1,ISPConnection:1,LaptopComputer:12");
+        Player player = GameControl.Instance.playerOwner;
+        GameObject top = player.deck[0], next = player.deck[1], card = player.hand[0];
+        player.CycleDeck(1);
+        Assert.Equal((next, top), (player.deck[0], player.deck[player.deck.Count - 1]));
+        player.ReturnToDeck(card, DeckPosition.top);
+        Play.Run("wait 2");
+        Assert.Same(card, player.deck[0]);
+    }
+
+    [Fact]
+    public void TheComputerDiscardsCountingUnlimitedCardsAsFiveRoundsAndOthersByTheirRounds()
+    {
+        ToSetup();
+        Match("DesktopComputer:1,ISPConnection:12", "DesktopComputer:1,ISPConnection:1,LaptopComputer:2,AdvancedPersistentThreat:5");
+        PlayToEnd();
+        Assert.Equal(2, Text("MessageLog").Split("ChaoticBot</color> put LaptopComputer into their discard pile.").Length - 1);
+    }
+
+    [Fact]
     public void CardEvaluatorWritesEachCardsUtilityWithLifetimeZeroAsTenTurns()
     {
-        Play.Start();
+        string file = System.IO.Path.Combine(Play.Start(), "utilities_base.txt");
         // A debug tool in no scene of the build: placed as the Inspector would.
         Build.Obj<CardEvaluator>("CardEvaluator");
         Play.Run("wait 1");
-        string file = "C:\\Users\\devuser\\Desktop\\utilities_base.txt";
         string[] lines = System.IO.File.ReadAllLines(file);
-        System.IO.File.Delete(file);
         Assert.Contains("DesktopComputer = Asset = System = 0 = 1 = 10", lines);
     }
 
