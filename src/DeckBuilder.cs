@@ -388,7 +388,7 @@ public class DeckBuilder : MonoBehaviour
             CreateDeckButtons(this.LoadDeck);
         });
         saveDeckButton.onClick.AddListener(() => { ValidateBuildRequirements(); });
-        confirmSaveDeckButton.onClick.AddListener(() => { Save(); });
+        confirmSaveDeckButton.onClick.AddListener(() => { OnSubmit(); });
         deleteDeckButton.onClick.AddListener(() =>
         {
             deckSelectionWindow.SetHeaderTitle("Select a Deck to Delete");
@@ -501,12 +501,12 @@ public class DeckBuilder : MonoBehaviour
     /// </summary>
     public void OnSubmit()
     {
-        deckManager.currentDeckLoadedName = newName.text;
-        if (deckManager.currentDeckLoadedName == "StarterDeck")
+        if (newName.text == "StarterDeck")
         {
             DisplayErrorMessage("Needs a different name.");
             return;
         }
+        deckManager.currentDeckLoadedName = newName.text;
         newName.DeactivateInputField();
         Save();
         SaveOverlay.SetActive(false);

@@ -76,13 +76,13 @@ public class DefenseTutorial : MonoBehaviour
                         PageA.SetActive(true);
                         break;
                 }
-            }
-            // After three distinct defense cards, End Turn opens the closing page.
-            if (Checked.Count == 3)
-            {
-                EndTurn.onClick.AddListener(LoadNext);
-                EndTurn.interactable = true;
-                Debug.Log("End turn is interactable");
+                // After three distinct defense cards, End Turn opens the closing page.
+                if (Checked.Count == 3)
+                {
+                    EndTurn.onClick.AddListener(LoadNext);
+                    EndTurn.interactable = true;
+                    Debug.Log("End turn is interactable");
+                }
             }
         }
     }

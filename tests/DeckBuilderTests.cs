@@ -129,6 +129,7 @@ public class DeckBuilderTests
         AddAllOwned();
         Play.Run("click saveDeckButton", "type newName StarterDeck", "submit newName");
         Assert.Contains("Needs a different name.", Play.Run("screen"));
+        Assert.Contains("deckNameDisplay \"New Deck\"", Play.Run("click confirmSaveDeckButton", "screen"));
         Play.Run("type newName Mine", "submit newName", "click newDeckButton");
         Assert.Null(Host.Find("newName"));
         Host.Start();

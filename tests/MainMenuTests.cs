@@ -124,6 +124,8 @@ public class MainMenuTests
         Assert.Equal(0.5f, speakers[1].volume, 5);
         Assert.Equal(0.25f, speakers[2].volume, 5);
         Assert.Equal(GameSpeed.Fast, CTD.Settings.instance.AISpeed);
+        CTD.Settings.instance.AISpeed = GameSpeed.Normal;
+        Assert.Equal((GameSpeed.Normal, 1f), (CTD.Settings.instance.AISpeed, CTD.Settings.instance.speedValue));
     }
 
     [Fact]

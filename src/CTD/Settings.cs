@@ -44,7 +44,8 @@ namespace CTD
         public GameSpeed AISpeed
         {
             get { return _AISpeed; }
-            set { UpdateAISpeed( speedValue ); }
+            // Goes through the slider's position for that speed: Slow 0, Normal 1, Fast 2.
+            set { UpdateAISpeed( GameSpeed.Slow - value ); }
         }
 
         public static Action<float> onMusicVolumeChanged;
