@@ -112,6 +112,11 @@ public class ProfileCreatorView : MonoBehaviour
         SetOnlineInputsVisible(isOnline);    // Required inputs will display if playing online
     }
 
+    private void OnDestroy()
+    {
+        CTD.Settings.onOnlineStatusChanged -= HandleOnlineStatusChange;
+    }
+
     private void SetOnlineInputsVisible(bool isOnline) 
     {
         passwordControlContainer.SetActive(isOnline);
@@ -254,7 +259,7 @@ public class ProfileCreatorView : MonoBehaviour
     private void ValidateSubmission()
     {
         string playerName = playerNameInput.inputField.text.Trim();
-        string playerPassword = null;
+        string playerPassword = playerPasswordInput.inputField.text;
         string avatarName = null;
         PlayerData data = null;
         string errMessage = null;
@@ -324,7 +329,12 @@ public class ProfileCreatorView : MonoBehaviour
         if (CTD.Settings.instance.isPlayingOnline)
         {
             avatarName = avatarNames[currentAvatarIndex];
-            Dictionary<int, string> securityQA = new Dictionary<int, string>();
+            Dictionary<int, string> securityQA = new Dictionary<int, string>
+            {
+                [question1.currentQuestionID] = question1.inputField.text,
+                [question2.currentQuestionID] = question2.inputField.text,
+                [question3.currentQuestionID] = question3.inputField.text
+            };
             errMessage = ProfileWriter.CreateProfile(
                 playerName, playerPassword, colorPickerStatus.color, 
                 avatarName, securityQA);
@@ -345,6 +355,11 @@ public class ProfileCreatorView : MonoBehaviour
 
         // we've succeeded, do next
         data = CTD.ProfileReader.LoadProfile(playerName, playerPassword); // Read in the newly created profile to make sure it matches
+        if (data == null)
+        {
+            errorMessage.text += "Profile could not be loaded. Please try again.\n";
+            return;
+        }
 
         // Let observers know a new profile has been created
         if (onProfileCreated != null)

@@ -148,10 +148,11 @@ public class ProfileManager : MonoBehaviour
     /// </summary>
     public void OnProfileSignIn(PlayerData playerData)
     {
-        AddPlayer(playerData.name, playerData);
+        UpdatePlayer(playerData.name, playerData);
 		currentProfileName = playerData.name;
 
         // Listen for changes to the player's data
+        GetCurrentPlayer().onPlayerDataChanged -= HandlePlayerDataChanged;
         GetCurrentPlayer().onPlayerDataChanged += HandlePlayerDataChanged;
 
         // Update the display.

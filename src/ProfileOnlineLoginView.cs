@@ -46,9 +46,14 @@ public class ProfileOnlineLoginView : MonoBehaviour
 
         // Subscribe to ProfileReader login events
         ProfileReader.onAccountLoginSucceeded += OnSuccessfulLogin;
-        // These static events are never unsubscribed here, so a destroyed view would still be
-        // referenced by ProfileReader.
+        // These static events outlive the view, so OnDestroy unsubscribes from them.
         ProfileReader.onAccountLoginFailed += OnFailedLogin;
+    }
+
+    private void OnDestroy()
+    {
+        ProfileReader.onAccountLoginSucceeded -= OnSuccessfulLogin;
+        ProfileReader.onAccountLoginFailed -= OnFailedLogin;
     }
 
     /// <summary>

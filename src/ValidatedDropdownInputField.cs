@@ -89,9 +89,9 @@ public class ValidatedDropdownInputField : ValidatedInputField
         // The text must be a key of the option map, otherwise this throws.
         int databaseIndex = databaseOptionMap[questionText];
         int listIndex = databaseToDropdownMap[databaseIndex];
-        // Setting value may raise the dropdown's change event and run UpdateValue(int) before the
-        // explicit call below, so onValueChanged can fire twice.
-        dropdown.value = listIndex;
+        // The value is set without the dropdown's change event, so the explicit call below is the
+        // only one to run UpdateValue(int) and onValueChanged fires once.
+        dropdown.SetValueWithoutNotify(listIndex);
         UpdateValue(listIndex);
     }
 
@@ -119,7 +119,7 @@ public class ValidatedDropdownInputField : ValidatedInputField
 
     public void SetValue(int listIndex)
     {
-        dropdown.value = listIndex;
+        dropdown.SetValueWithoutNotify(listIndex);
         UpdateValue(listIndex);
     }
 }

@@ -252,9 +252,9 @@ public class WWWUtility {
             //for each line of value
 			foreach (string str in lines) { 
 				Dictionary<string, string> dict = new Dictionary<string, string>();
-				// RemoveEmptyEntries drops empty values, which shifts later pairs; a line
-				// "a,1,b,2" gives {a:1, b:2}.
-				string[] values = str.Split(new char[] {','}, System.StringSplitOptions.RemoveEmptyEntries); //split than string on commas, to separate fields
+				// Empty values are kept, so each name stays paired with its value; a line
+				// "a,,b,2" gives {a:"", b:2}.
+				string[] values = str.Split(new char[] {','}); //split than string on commas, to separate fields
 
 				// An odd number of values makes values[i + 1] go past the end of the array on the
 				// last step.

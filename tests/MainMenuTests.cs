@@ -51,6 +51,17 @@ public class MainMenuTests
     }
 
     [Fact]
+    public void CreateAProfileOnlineSaysWhenTheNewProfileCannotBeLoaded()
+    {
+        Menu();
+        Play.Run("click createProfileButton", "type playerNameInput/inputField Ann", "click nextPageButton", "type playerPasswordInput/inputField pw");
+        Play.Run("type playerPasswordVerifyInput/inputField pw", "type question1/inputField a", "type question2/inputField b", "type question3/inputField c");
+        string screen = Play.Run("click submitButton", "screen");
+        Assert.Contains("errorMessage \"Profile could not be loaded. Please try again.", screen);
+        Assert.Contains("headerProfileName \"[No Player Profile Loaded]\"", screen);
+    }
+
+    [Fact]
     public void CreatingTheProfileAgainShowsThatItExists()
     {
         Menu();

@@ -134,6 +134,14 @@ namespace TMPro
             }
         }
 
+        public void SetValueWithoutNotify(int input)
+        {
+            if (options.Count > 0)
+            {
+                m_Value = Math.Clamp(input, 0, options.Count - 1);
+            }
+        }
+
         public void AddOptions(List<string> options)
         {
             this.options.AddRange(options.Select(o => new OptionData(o)));
