@@ -186,7 +186,7 @@ public class Card : MonoBehaviour, IPointerClickHandler, IPointerEnterHandler, I
 		disabledTimer = value;
 		foreach (Card card in attachedCards)
 		{
-			if (card.cardType != CardType.Attack || card.cardType != CardType.Defense)
+			if (card.cardType != CardType.Attack && card.cardType != CardType.Defense)
 				card.ModifyDisabledTimer (value);
 		}
 		if (disabledTimer > 0)

@@ -344,8 +344,10 @@ public class CardEffects : MonoBehaviour
                 break;
             case CardName.DataDestruction:
                 // Honeypot is checked first, and because of short-circuiting RedundantSystem is
-                // only checked when no Honeypot is attached; either one ends the effect.
-                if (HandleHoneypotInPlay(cardPlayed, selectedCard) || HandleRedundantSystemInPlay(cardPlayed, selectedCard))
+                // only checked when no Honeypot is attached; either one ends the effect. The
+                // RedundantSystem handler runs only when one is in play, as it otherwise discards
+                // the target itself.
+                if (HandleHoneypotInPlay(cardPlayed, selectedCard) || (opponent.HasCardInPlay(CardName.RedundantSystem) && HandleRedundantSystemInPlay(cardPlayed, selectedCard)))
                 {
                     break;
                 }
@@ -450,9 +452,7 @@ public class CardEffects : MonoBehaviour
                     }
                 };
 
-                // Plain assignment replaces any earlier handler on the opponent's removal event,
-                // including ones added by other cards with +=.
-                opponent.onCardRemovedFromPlay = (Card card) =>
+                opponent.onCardRemovedFromPlay += (Card card) =>
                 {
                     if (!opponent.HasCardInPlay(CardName.DataDisposalPolicy))
                     {
@@ -700,10 +700,9 @@ public class CardEffects : MonoBehaviour
                 {
                     if (attackCard.GetComponent<Card>().cardType == CardType.Attack)
                     {
-                        // scoreModifierValue++ passes the old value and then increments it, so the
-                        // first three attacks add 0, 1 and 2 points, 3 in all, and the loop stops
-                        // once the counter reaches 3.
-                        cardPlayed.ModifyScoreValue(cardPlayed.scoreModifierValue++, false);
+                        // Each attack adds one point, and the loop stops once the modifier
+                        // reaches 3.
+                        cardPlayed.ModifyScoreValue(1, false);
                         if (cardPlayed.scoreModifierValue == 3)
                         {
                             break;
@@ -713,12 +712,12 @@ public class CardEffects : MonoBehaviour
                 // If more attacks go to discard afterwards, add points as well.
                 opponent.onCardRemovedFromPlay += (Card card) =>
                 {
-                    // The same post-increment applies here, so the points added per attack depend
-                    // on how many came before, and nothing is added once the counter reaches 3.
+                    // One point per attack here too, and nothing is added once the modifier
+                    // reaches 3.
                     if (card.cardType == CardType.Attack && cardPlayed.scoreModifierValue < 3)
                     {
                         Debug.Log("added a point");
-                        cardPlayed.ModifyScoreValue(cardPlayed.scoreModifierValue++, false);
+                        cardPlayed.ModifyScoreValue(1, false);
                     }
                 };
                 break;

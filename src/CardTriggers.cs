@@ -87,13 +87,15 @@ public class CardTriggers : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike the two setters above, this uses Add without a ContainsKey check, so registering the
-    /// same card twice throws. It also never subscribes to EventManager, so BeginTurn's PingFlood
-    /// handling fires whatever the card already has subscribed.
+    /// Unlike the two setters above, this never subscribes to EventManager, so BeginTurn's
+    /// PingFlood handling fires whatever the card already has subscribed.
     /// </summary>
     public void SetOptionalListener(Card card, UnityAction listener)
     {
-        optionalDictionary.Add(card, listener);
+        if (!optionalDictionary.ContainsKey(card))
+        {
+            optionalDictionary.Add(card, listener);
+        }
     }
 
     /// <summary>

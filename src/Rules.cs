@@ -125,7 +125,7 @@ public class Rules : MonoBehaviour
 
                 case CardName.BackupPowerGenerator:
                     // This card can only be played if the controler does not already have the Backup Failure card in play.
-                    canPlay = (!playerControled.HasCardInPlay(CardName.BackupFailure)) ? true : false;
+                    canPlay = (!cardControler.HasCardInPlay(CardName.BackupFailure)) ? true : false;
                     break;
 
                 case CardName.BudgetCuts:

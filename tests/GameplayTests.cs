@@ -259,6 +259,53 @@ public class GameplayTests
     }
 
     [Fact]
+    public void BackupPowerGeneratorIsRefusedOnlyByItsOwnersBackupFailure()
+    {
+        ToSetup();
+        Match("DesktopComputer:1,ISPConnection:1,BackupFailure:8,LaptopComputer:20", "DesktopComputer:1,ISPConnection:1,BackupPowerGenerator:20");
+        GameControl.Instance.playerOwner.PlaceFromDeck(ZoneType.Attack, CardName.BackupFailure);
+        PlayToRoundEnd();
+        Assert.True(Count("Opponent/Defense") > 0);
+    }
+
+    [Fact]
+    public void DataDestructionDiscardsTheServersDataAndKeepsTheServer()
+    {
+        ToSetup();
+        Match("DesktopComputer:1,ISPConnection:1,DatabaseServer:3,FinancialData:3,LaptopComputer:3", "DesktopComputer:1,ISPConnection:1,DataDestruction:20", 1);
+        Play.Run("drag Player/Hand/DatabaseServer Player/Asset", "drag Player/Hand/FinancialData Player/Asset", "click Player/Asset/DatabaseServer", "click chooseCardButton");
+        PlayToRoundEnd();
+        Assert.Equal(3, Count("Player/Asset"));
+        Assert.Equal("Financial Data", Host.Find("Player/Discard").transform.GetChild(0).name);
+        Assert.Equal(Count("Opponent/Discard"), Text("MessageLog").Split("put DataDestruction into their discard pile.").Length - 1);
+    }
+
+    [Fact]
+    public void ITSecurityEngineerAddsOnePerOpponentsDiscardedAttackBesideADumpsterDive()
+    {
+        ToSetup();
+        Match("DesktopComputer:1,ISPConnection:1,ITSecurityEngineer:3,DumpsterDive:3,LaptopComputer:3", "DesktopComputer:1,ISPConnection:1,AdvancedPersistentThreat:30");
+        Play.Run("drag Player/Hand/ITSecurityEngineer Player/Asset", "drag Player/Hand/DumpsterDive Player/Attack");
+        PlayToRoundEnd();
+        Assert.Equal("3", Text("Player/Asset/ITSecurityEngineer/scoreText"));
+        Play.Run("click continueButton", "wait 2", "drag Player/Hand/ITSecurityEngineer Player/Asset");
+        Assert.Equal(2, Count("Opponent/Discard"));
+        Assert.Equal("2", Text("Player/Asset/ITSecurityEngineer/scoreText"));
+    }
+
+    [Fact]
+    public void DisablingACardLeavesItsAttachedDefenseEnabled()
+    {
+        ToSetup();
+        Match("DesktopComputer:1,ISPConnection:1,WirelessRouter:3,Encryption:3,LaptopComputer:3", "DesktopComputer:1,ISPConnection:1,PowerOutage:20");
+        Play.Run("drag Player/Hand/WirelessRouter Player/Asset", "drag Player/Hand/Encryption Player/Defense", "click Player/Asset/WirelessRouter", "click chooseCardButton");
+        PlayToRoundEnd();
+        Play.Run("click continueButton", "wait 2");
+        Assert.Equal(Color.gray, Host.Find("Player/Asset/WirelessRouter").GetComponent<Card>().image.color);
+        Assert.Equal(Color.white, Host.Find("Encryption (Attached)").GetComponent<Card>().image.color);
+    }
+
+    [Fact]
     public void CardEvaluatorWritesEachCardsUtilityWithLifetimeZeroAsTenTurns()
     {
         Play.Start();
