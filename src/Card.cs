@@ -351,14 +351,8 @@ public class Card : MonoBehaviour, IPointerClickHandler, IPointerEnterHandler, I
 		card.disabledTimer = disabledTimer;
 
 		//Assign an action to the attached card's score changing to automatically update this score appropriately
-		card.onValueChanged += delegate (int value)
-		{
-			SetScoreDisplay ();
-		};
-		card.onDetached += delegate (Card c)
-		{
-			SetScoreDisplay ();
-		};
+		card.onValueChanged += OnAttachedValueChanged;
+		card.onDetached += OnAttachedDetached;
 		if (onAttachmentsChanged != null)
         {
 			onAttachmentsChanged (this, card);
@@ -386,10 +380,22 @@ public class Card : MonoBehaviour, IPointerClickHandler, IPointerEnterHandler, I
         {
 			card.onDetached (this);
         }
+		card.onValueChanged -= OnAttachedValueChanged;
+		card.onDetached -= OnAttachedDetached;
 		if (onAttachmentsChanged != null)
         {
 			onAttachmentsChanged (this, card);
         }
+	}
+
+	void OnAttachedValueChanged (int value)
+	{
+		SetScoreDisplay ();
+	}
+
+	void OnAttachedDetached (Card c)
+	{
+		SetScoreDisplay ();
 	}
 
 	public void OnPointerClick (PointerEventData eventData)
