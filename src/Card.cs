@@ -33,9 +33,9 @@ public struct CardData
 
 public class TargetRestriction
 {
-	public TargetRestriction (bool targetsTemplate, ZoneType targetZoneType, List<CardName> linkedCardNames = null, List<CardType> approvedCardTypes = null, List<CardSubtype> approvedSubtypes = null)
+	public TargetRestriction (bool targetsSelf, ZoneType targetZoneType, List<CardName> linkedCardNames = null, List<CardType> approvedCardTypes = null, List<CardSubtype> approvedSubtypes = null)
 	{
-		isSelfTargeting = targetsTemplate;
+		isSelfTargeting = targetsSelf;
 		zone = targetZoneType;
 		names = linkedCardNames;
 		types = approvedCardTypes;
@@ -367,7 +367,7 @@ public class Card : MonoBehaviour, IPointerClickHandler, IPointerEnterHandler, I
 	}
 	public void DetachCard (GameObject cardToDetach)
 	{
-		Card card = card = cardToDetach.GetComponent<Card> ();
+		Card card = cardToDetach.GetComponent<Card> ();
 		// Passing true keeps the world position while moving the card back to this card's parent.
 		cardToDetach.transform.SetParent (transform.parent, true);
 		cardToDetach.name = EnumHelper.GetCardDisplayName (card.nameEnum);

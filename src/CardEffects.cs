@@ -817,7 +817,7 @@ public class CardEffects : MonoBehaviour
                     //pass in what is to be selected from
                     if (defenseCards.Count > 0)
                     {
-                        UIManager.Instance.cardViewerUI.SelectFromDeck(cardPlayed.GetComponent<Card>(), defenseCards);
+                        UIManager.Instance.cardViewerUI.SelectFromDeck(cardPlayed, defenseCards);
 
                         // wait for choice based on returned panel                
                         StartCoroutine(WaitforChoiceFromDeck(cardPlayedObject, 1));
@@ -1504,8 +1504,8 @@ public class CardEffects : MonoBehaviour
 
     private void CISOEffect(Card card)
     {
-        if (card.GetComponent<Card>().cardSubtype == CardSubtype.Personnel &&
-            card.GetComponent<Card>().cardType != CardType.Attack)
+        if (card.cardSubtype == CardSubtype.Personnel &&
+            card.cardType != CardType.Attack)
         {
             card.ModifyScoreValue(1, false);
         }
