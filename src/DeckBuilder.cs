@@ -216,9 +216,9 @@ public class DeckBuilder : MonoBehaviour
     /// </summary>
     private void HandleMaxPurchase(ShopItem item)
     {
-        int itemsToPurchase = shopManager.GetPurchaseQuantityForCard(item.cardName);
+        int purchaseQuantity = shopManager.GetPurchaseQuantityForCard(item.cardName);
 
-        for(int i = 0; i < 4 - itemsToPurchase; i++)
+        for(int i = 0; i < DeckManager.namedCardLimitInDeck - purchaseQuantity; i++)
         {
             HandlePurchase(item);
         }
@@ -236,7 +236,7 @@ public class DeckBuilder : MonoBehaviour
     {
         int totalPurchasedAmount = shopManager.GetPurchaseQuantityForCard(cardName);
         int totalInDeck = deckManager.GetQuantityOfCardInDeck(cardName);
-        if (totalPurchasedAmount <= 0 || totalInDeck >= totalPurchasedAmount || totalInDeck >= 4)
+        if (totalPurchasedAmount <= 0 || totalInDeck >= totalPurchasedAmount || totalInDeck >= DeckManager.namedCardLimitInDeck)
         {
             addCardButton.GetComponent<Button>().interactable = false;
             addMaxButton.GetComponent<Button>().interactable = false;
@@ -268,7 +268,7 @@ public class DeckBuilder : MonoBehaviour
 
         // Four copies is the cap on ownership; the listener is dropped as well as the button
         // disabled.
-        if (purchaseQuantity >= 4)
+        if (purchaseQuantity >= DeckManager.namedCardLimitInDeck)
         {
             purchaseCardButton.onClick.RemoveAllListeners();
             purchaseCardButton.GetComponent<Button>().interactable = false;
@@ -287,7 +287,7 @@ public class DeckBuilder : MonoBehaviour
 
         // Buy Max needs the balance to cover all missing copies, e.g. cost 10 with 1 owned needs
         // 30.
-        if (purchaseQuantity >= 4 || item.cost * (4 - purchaseQuantity) > ProfileManager.instance.GetCurrentPlayer().currentBalance)
+        if (purchaseQuantity >= DeckManager.namedCardLimitInDeck || item.cost * (DeckManager.namedCardLimitInDeck - purchaseQuantity) > ProfileManager.instance.GetCurrentPlayer().currentBalance)
         {
             purchaseMaxButton.onClick.RemoveAllListeners();
             purchaseMaxButton.GetComponent<Button>().interactable = false;
@@ -297,7 +297,7 @@ public class DeckBuilder : MonoBehaviour
             purchaseMaxButton.GetComponent<Button>().interactable = true;
         }
         // The label is set even when disabled, so at four owned it reads "Buy Max for 0".
-        purchaseMaxButton.GetComponentInChildren<TextMeshProUGUI>().text = "Buy Max for " + (item.cost * (4 - purchaseQuantity));
+        purchaseMaxButton.GetComponentInChildren<TextMeshProUGUI>().text = "Buy Max for " + (item.cost * (DeckManager.namedCardLimitInDeck - purchaseQuantity));
     }
 
     /// <summary>

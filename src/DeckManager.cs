@@ -226,9 +226,9 @@ public class DeckManager : ItemManager
     /// </summary>
     private void SortDeck(SortType sortType, bool isReversed)
     {
-        List<GameObject> sortedStoreList = GetSortedList(sortType, isReversed, deckList, deckQuantityMap);
+        List<GameObject> sortedDeckList = GetSortedList(sortType, isReversed, deckList, deckQuantityMap);
         deckList.Clear();
-        deckList.AddRange(sortedStoreList);
+        deckList.AddRange(sortedDeckList);
 
         for (int i = 0; i < deckList.Count; i++)
         {

@@ -33,7 +33,7 @@ public class ProfileStatsUI : MonoBehaviour
         totalCurrencyEarned.text = playerData.totalEarnings.ToString();
         // The denominator assumes at most four copies of each card available for play, e.g. 30
         // playable cards show as "x / 120".
-        totalCardsOwned.text = $"{playerData.cardsOwned} / {CardFactory.cardsAvailableForPlay.Count * 4}";
+        totalCardsOwned.text = $"{playerData.cardsOwned} / {CardFactory.cardsAvailableForPlay.Count * DeckManager.namedCardLimitInDeck}";
     }
 
 }

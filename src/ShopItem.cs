@@ -18,9 +18,9 @@ public class ShopItem : DeckBuilderItem
         SetCost(itemCost);
         SetItemColor(itemColor);
         base.SetQuantity(numOwned);
-        // Always set to 4 here, which matches DeckManager.namedCardLimitInDeck. A later
+        // Always set to DeckManager.namedCardLimitInDeck here. A later
         // SetMaxQuantity call can change it.
-        quantityMax = 4;
+        quantityMax = DeckManager.namedCardLimitInDeck;
 
         UpdateQuantityDisplay();
     }
