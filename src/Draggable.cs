@@ -204,7 +204,7 @@ public class Draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
     }
 
     // Called when card played to reset its size (aesthetic only)
-    public void ResizeLayoutElementForZone(global::ZoneType zoneType)
+    public void ResizeLayoutElementForZone(ZoneType zoneType)
     {
         if (zoneType == ZoneType.Unassigned)
         {

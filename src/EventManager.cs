@@ -49,12 +49,12 @@ public class EventManager : MonoBehaviour
     /// <summary>
     /// Called once for each new turn to re-listen to newly added event listeners for the existing cards.
     /// </summary>
-    /// <param name="eventName">Event name.</param>
+    /// <param name="card">Card whose event it is.</param>
     /// <param name="listener">Listener.</param>
-    public static void StartListening(Card eventName, UnityAction listener)
+    public static void StartListening(Card card, UnityAction listener)
     {
         UnityEvent thisEvent = null;
-        if (instance.eventDictionary.TryGetValue(eventName, out thisEvent))
+        if (instance.eventDictionary.TryGetValue(card, out thisEvent))
         {
             if (thisEvent == null)
             {
@@ -70,17 +70,17 @@ public class EventManager : MonoBehaviour
         {
             thisEvent = new UnityEvent();
             thisEvent.AddListener(listener);
-            instance.eventDictionary.Add(eventName, thisEvent);
+            instance.eventDictionary.Add(card, thisEvent);
         }      
     }
 
-    public static void StopListening(Card eventName, UnityAction listener)
+    public static void StopListening(Card card, UnityAction listener)
     {
         // Checks the cached field, not the instance property, so stopping during teardown never
         // searches for or recreates a manager.
         if (eventManager == null) return;
         UnityEvent thisEvent = null;
-        if (instance.eventDictionary.TryGetValue(eventName, out thisEvent))
+        if (instance.eventDictionary.TryGetValue(card, out thisEvent))
         {
             thisEvent.RemoveListener(listener);
         }
@@ -90,8 +90,8 @@ public class EventManager : MonoBehaviour
     /// Called before a card need to be chosen in order to name it.
     /// </summary>
     /// <returns>The event.</returns>
-    /// <param name="eventName">Event name.</param>
-    public static System.Collections.IEnumerator TriggerEvent(Card eventName)
+    /// <param name="card">Card whose event it is.</param>
+    public static System.Collections.IEnumerator TriggerEvent(Card card)
     {
         while (GameControl.Instance.WaitingForChoice)
         {
@@ -99,7 +99,7 @@ public class EventManager : MonoBehaviour
         }
         UnityEvent thisEvent = null;
 
-        if (instance.eventDictionary.TryGetValue(eventName, out thisEvent))
+        if (instance.eventDictionary.TryGetValue(card, out thisEvent))
         {
             thisEvent.Invoke();
         }

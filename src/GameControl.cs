@@ -301,7 +301,7 @@ public class GameControl : MonoBehaviour
         int currentPlayerHandSize = currentPlayer.hand.Count;
         // Discards down to the limit, for example a hand of 9 with a limit of 7 gives 2 discards.
         // A hand under the limit gives 0 rather than a negative number.
-        int cardsToDiscard = Mathf.Max(0, currentPlayerHandSize - (int)currentPlayer.endTurnHandSizeLimit);
+        int cardsToDiscard = Mathf.Max(0, currentPlayerHandSize - currentPlayer.endTurnHandSizeLimit);
 
         if (cardsToDiscard > 0)
         {

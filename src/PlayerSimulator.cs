@@ -96,15 +96,15 @@ public class PlayerSimulator : MonoBehaviour
 
     private int CalculateUtilityValueOfCard(Card card) {
         int utilityValue = 0;
-        int cardScore = 0;
+        int cardDuration = 0;
         int assumedDuration = 5; //Is a way to approximate the utility value of cards with unlimited duration.
         // A roundsRemaining of -1 marks unlimited duration, and it is counted as 5 rounds. A card
         // scoring -4 with unlimited duration is worth 4 * 5 = 20.
-        cardScore = card.roundsRemaining == -1 ? assumedDuration : card.roundsRemaining;
+        cardDuration = card.roundsRemaining == -1 ? assumedDuration : card.roundsRemaining;
         
         // Abs makes harmful cards with negative scores rank by their size, so a -6 card is worth
         // as much as a +6 card with the same duration.
-        utilityValue += (Mathf.Abs (card.GetScoreValue ()) * cardScore);
+        utilityValue += (Mathf.Abs (card.GetScoreValue ()) * cardDuration);
 
         return  utilityValue;
     }
@@ -112,11 +112,11 @@ public class PlayerSimulator : MonoBehaviour
     private int CalculateUtilityValueOfDiscardingCard(Card card)
     {
         int utilityValue = 0;
-        int cardScore = 0;
+        int cardDuration = 0;
         int assumedDuration = 5; //Is a way to approximate the utility value of cards with unlimited duration.
-        cardScore = card.roundsRemaining == -1 ? assumedDuration : card.roundsRemaining;
+        cardDuration = card.roundsRemaining == -1 ? assumedDuration : card.roundsRemaining;
 
-        utilityValue += (Mathf.Abs(card.GetScoreValue()) * cardScore);
+        utilityValue += (Mathf.Abs(card.GetScoreValue()) * cardDuration);
 
         return utilityValue;
     }
@@ -125,7 +125,7 @@ public class PlayerSimulator : MonoBehaviour
     {
         GameObject cardToPlay = null;
         int highestValue = -1;
-        int offZoneWeight = 100; //The AI will always attempt to play a card of the right zone. Set this to 0 to allow random selection.
+        int onZoneWeight = 100; //The AI will always attempt to play a card of the right zone. Set this to 0 to allow random selection.
 
         if (playableCards.Count == 0) return null;
         ZoneType targetZone;
@@ -151,7 +151,7 @@ public class PlayerSimulator : MonoBehaviour
             // wins unless an off-zone card's utility is over 100 higher. For example, an on-zone
             // card scoring 2 with 3 rounds left rates 100 + 6 = 106, while an off-zone card
             // scoring 10 with unlimited duration rates 50.
-            int thisValue = targetZone == thisCard.playableZoneType ? offZoneWeight : 0;
+            int thisValue = targetZone == thisCard.playableZoneType ? onZoneWeight : 0;
             thisValue += CalculateUtilityValueOfCard(thisCard);
 
             // The first card is always taken, so something is picked even when every rating is

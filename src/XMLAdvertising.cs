@@ -21,8 +21,8 @@ public class XMLAdvertising : XMLUtility
 
         XmlDocument xmlDoc = new XmlDocument();
 
-        XmlNode currentPlayersXMLNode = xmlDoc.CreateElement(NodeType.Advertising.ToString());
-        xmlDoc.AppendChild(currentPlayersXMLNode);
+        XmlNode advertisingNode = xmlDoc.CreateElement(NodeType.Advertising.ToString());
+        xmlDoc.AppendChild(advertisingNode);
 
         Save(xmlDoc, filePath);
         // Must run after the save above: CreateAdEntry reloads the file from disk and returns

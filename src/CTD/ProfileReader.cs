@@ -59,9 +59,9 @@ namespace CTD
             newPlayerData.UpdateGamesTied(glitchedPlayerData.gamesTied);
 
             // Losses are derived, not copied: 10 played, 4 won and 1 tied gives 5 lost.
-            int quotientGamesLost = newPlayerData.gamesPlayed - ( newPlayerData.gamesWon + newPlayerData.gamesTied ) ; 
+            int gamesLost = newPlayerData.gamesPlayed - ( newPlayerData.gamesWon + newPlayerData.gamesTied ) ; 
             
-            newPlayerData.UpdateGamesLost( quotientGamesLost );
+            newPlayerData.UpdateGamesLost( gamesLost );
             newPlayerData.UpdateRoundsPlayed(glitchedPlayerData.accumulatedRoundsPlayed);
 
             return newPlayerData; 
