@@ -13,7 +13,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The ads (issue 8): board and setup ads, ad clicks, video ads for currency, the ad file and
+/// The ads: board and setup ads, ad clicks, video ads for currency, the ad file and
 /// AdTester, with the server stand-in (stubs/GameServer) counting views and clicks.
 /// </summary>
 public class AdsTests

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The start (issue 4): the splash scenes on the way to the main menu and its music.
+/// The start: the splash scenes on the way to the main menu and its music.
 /// </summary>
 public class BootTests
 {

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The deck builder and card shop (issue 6), reached from the main menu after signing in.
+/// The deck builder and card shop, reached from the main menu after signing in.
 /// </summary>
 public class DeckBuilderTests
 {

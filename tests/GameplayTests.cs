@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// A match against a computer opponent and the simulated match (issue 7), reached from the main
+/// A match against a computer opponent and the simulated match, reached from the main
 /// menu; then the rules they rest on: playability refusals, scoring, the win and tie checks.
 /// </summary>
 public class GameplayTests

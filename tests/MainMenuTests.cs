@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The main menu's profile and settings jobs (issue 5): signing in and out, the profile windows,
+/// The main menu's profile and settings jobs: signing in and out, the profile windows,
 /// stats, settings and the cheat code.
 /// </summary>
 public class MainMenuTests
@@ -40,7 +40,7 @@ public class MainMenuTests
     [Fact]
     public void CreateAProfileOfflineWithTheFormAfterItsEmptyNameError()
     {
-        string folder = Menu();
+        Menu();
         Play.Run("click SettingsButton", "set onlineToggle false", "click SettingsView/closeButton", "click createProfileButton");
         Assert.DoesNotContain("playerPasswordInput", Play.Run("click nextPageButton", "screen"));
         Assert.Contains("Invalid player name - cannot be empty", Play.Run("click submitButton", "screen"));

@@ -21,7 +21,7 @@ public class SavedDataTests
     [Fact]
     public void OpponentFilesAreRebuiltAfterDeletion()
     {
-        string folder = Play.NewDataFolder();
+        Play.NewDataFolder();
         Assert.Equal(new[] { "ChaoticBot", "AttackerBot", "DefenderBot", "BuilderBot" }, XMLAI.GetAINames());
         XMLUtility.Delete("DefenderBot");
         Assert.False(File.Exists(XMLUtility.GetPathForXMLFile("DefenderBot")));

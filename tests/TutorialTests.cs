@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// The five tutorial lessons (issue 9), each started from the main menu as the first thing
+/// The five tutorial lessons, each started from the main menu as the first thing
 /// played: the dealt cards and scores, Begin's first page, the pages the played cards open and
 /// the end of the round.
 /// </summary>
